@@ -131,6 +131,7 @@ public class BathRoom : MonoBehaviour
     }
     IEnumerator StartBrushing()
     {
+        isBrushing = true;
         bathroomTransitionCircle.GetComponent<Animator>().SetTrigger("on");
         yield return new WaitForSeconds(0.3f);
 

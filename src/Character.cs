@@ -500,6 +500,7 @@ public class Character : MonoBehaviour
                 }
                 else
                 {
+                    PlayAnimation(Constants.PIANO, 0.1f, piano);
                     PlayCharacterSound(AudioManager.instance.piano, 0.1f);
                     AudioManager.instance.StopSound();
                 }
@@ -817,6 +818,8 @@ public class Character : MonoBehaviour
         // new sound after calling this.
         StopCharacterSound();
         anim.SetTrigger(animation);
+        StartCoroutine(ShowInstruments(delay, instrument, prop1, prop2));
+        StartCoroutine(AnimationHold());
     }
 
     IEnumerator AnimationHold()

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Gym scene controller; workout buttons reward coins and experience unless the pet is asleep or

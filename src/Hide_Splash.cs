@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Splash scene: handles the storage permission request, a hint button, a loading spinner and the
@@ -208,8 +207,13 @@ public class Hide_Splash : MonoBehaviour
 		AdvertisementManager.instance.ShowEntranceInterstitial();
 		yield return new WaitForSeconds (0.25f);
 
-		// With no saved sleep state the pet is taken as awake and the first gameplay scene loads.
-		if (PlayerPrefs.HasKey (Constants.IS_SLEEPING)) 
+		// A first start opens the tutorial. With no saved sleep state the pet is taken as awake and
+		// the first gameplay scene loads.
+		if (PlayerPrefs.GetInt (Constants.FIRST_START) != 1)
+		{
+			SceneManager.LoadScene (Constants.TUTORIAL);
+		}
+		else if (PlayerPrefs.HasKey (Constants.IS_SLEEPING)) 
 		{
 			if (PlayerPrefs.GetInt (Constants.IS_SLEEPING) != 1) 
 			{

@@ -1,5 +1,4 @@
 using System.Collections;
-using DG.Tweening;
 using Debug = UnityEngine.Debug;
 using UnityEngine;
 using UnityEngine.UI;
@@ -229,9 +228,9 @@ public class LivingRoom : MonoBehaviour
 
         // If an already unlocked hunger potion comes up, the panel shows prize 6 instead. The
         // reward actually given below is still prizes[currentPrize].
-        if (_textPrize == Constants.POTION_HUNGRY + "unlocked")
+        if (_textPrize == Constants.POTION_HUNGRY)
         {
-            if (PlayerPrefs.HasKey(Constants.POTION_HUNGRY))
+            if (PlayerPrefs.HasKey(Constants.POTION_HUNGRY + "unlocked"))
             {
                 textPrize.text = prizes[6].GetText();
                 imagePrize.sprite = prizes[6].GetSprite();
@@ -239,17 +238,16 @@ public class LivingRoom : MonoBehaviour
         }
 
         // Same substitution for an energy potion that is already unlocked.
-        if (_textPrize == Constants.POTION_ENERGY + "unlocked")
+        if (_textPrize == Constants.POTION_ENERGY)
         {
-            if (PlayerPrefs.HasKey(Constants.POTION_ENERGY))
+            if (PlayerPrefs.HasKey(Constants.POTION_ENERGY + "unlocked"))
             {
                 textPrize.text = prizes[6].GetText();
                 imagePrize.sprite = prizes[6].GetSprite();
             }
         }
 
-        // Here the key test is the reverse of the two checks above: the text is compared plainly,
-        // and the key carries the "unlocked" suffix. The fallback shown is prize 8.
+        // Same check for the max potion; the fallback shown is prize 8.
         if (_textPrize == (Constants.POTION_MAX))
         {
             if (PlayerPrefs.HasKey(Constants.POTION_MAX + "unlocked"))

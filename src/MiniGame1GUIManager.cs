@@ -361,22 +361,27 @@ public class MiniGame1GUIManager : MonoBehaviour
         // countdown, and the run can still go on through UseRevive.
         if(MiniGame1SaveManager.revive > 0)
         {
-            reviveCoroutine = StartCoroutine(ReviveCountdown());
+            reviveCoroutine = StartCoroutine(ReviveCountdown(distance));
         }
         else
         {
-            // The finish screen opens after a 2 second delay, while the rewards below are granted
+            // The finish screen opens after a 2 second delay, while the rewards are granted
             // at once.
             Invoke("ShowFinishScreen", 2f);
-            // Integer division turns distance into coins: 1000 gives 6, and anything under 150
-            // gives 0.
-            distance = (distance / 150);
-
-            Wallet.instance.IncreaseCoins(distance, null);
-            // Each such run also grants 30 energy and 5 experience, whatever the distance.
-            EnergyHandler.instance.AddEnergy(Constants.LIVINGROOM_ENERGY, 30f);
-            XpLevel.instance.IncreaseXpValue(5);
+            PayOut(distance);
         }
+    }
+
+    void PayOut(int distance)
+    {
+        // Integer division turns distance into coins: 1000 gives 6, and anything under 150
+        // gives 0.
+        distance = (distance / 150);
+
+        Wallet.instance.IncreaseCoins(distance, null);
+        // Each such run also grants 30 energy and 5 experience, whatever the distance.
+        EnergyHandler.instance.AddEnergy(Constants.LIVINGROOM_ENERGY, 30f);
+        XpLevel.instance.IncreaseXpValue(5);
     }
 
     public void ShowFinishScreen()
@@ -440,10 +445,10 @@ public class MiniGame1GUIManager : MonoBehaviour
 
     public void Resume()
     {
-        // Unlike OnResumeButtonClicked, this plays no click sound and does not restart the
-        // character's running animation.
+        // Unlike OnResumeButtonClicked, this plays no click sound.
         pausePanel.gameObject.SetActive(false);
         levelManager.ResumeLevel();
+        playerManager.SetCharacterAnimationRunning(true);
     }
 
     /// <summary>
@@ -742,10 +747,10 @@ public class MiniGame1GUIManager : MonoBehaviour
     /// <summary>
     /// Revive powerup will come active only if the player ship falls
     /// </summary>
-    IEnumerator ReviveCountdown()
+    IEnumerator ReviveCountdown(int distance)
     {
         // Example with reviveCountdown 5: the icon appears 1.5 seconds after the crash and stays
-        // for 3.5 seconds. The finish screen then opens unless UseRevive or retry has stopped the
+        // for 3.5 seconds. The run is then paid and the finish screen opens unless UseRevive or retry has stopped the
         // coroutine.
         yield return new WaitForSeconds(1.5f);
 
@@ -754,6 +759,7 @@ public class MiniGame1GUIManager : MonoBehaviour
         yield return new WaitForSeconds(reviveCountdown - 1.5f);
 
         HidePowerUpIcon(3);
+        PayOut(distance);
         ShowFinishScreen();
     }
 

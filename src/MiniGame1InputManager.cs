@@ -93,7 +93,7 @@ public class MiniGame1InputManager : MonoBehaviour
         foreach (Touch t in Input.touches)
         {
             //Get position of touch/click in the world
-            inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
+            inputPos = Camera.main.ScreenToWorldPoint(t.position);
             inputPos.z = 0f;            
 
             // On a press, empty space starts player input and a Button-tagged collider is pushed

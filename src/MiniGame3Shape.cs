@@ -249,8 +249,8 @@ public class MiniGame3Shape : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If any point goes past column 11 or row 22, every point is shifted by the largest x and y
-	/// among the points. Otherwise the points come back unchanged.
+	/// If any point goes past column 11 or row 22, every point is shifted back by the largest
+	/// overflow in x and y. Otherwise the points come back unchanged.
 	/// </summary>
 	private Vector2[] adjustCoordinateIntoGrid(Vector2[] coordinates) {
 		Vector2[] newCoordinates = new Vector2[4];
@@ -276,7 +276,7 @@ public class MiniGame3Shape : MonoBehaviour {
 		if (maxPointsOutSide == Vector2.zero) {
 			maxPoint = maxPointsOutSide;
 		} else {
-			maxPoint = constantPoints;
+			maxPoint = maxPointsOutSide;
 		}
 
 		for (int i = 0; i < coordinates.Length; i++) {

@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using System;
-using UnityEngine.Assertions;
 
 public class MiniGame5BallPhysics : MonoBehaviour
 {

@@ -101,8 +101,8 @@ public class MiniGame5PlayerController : MonoBehaviour
 
             }
         }
-        // A default Touch has fingerId 0 and currentTouchID also starts at 0, so the AI always
-        // passes the finger lock in MovePaddle.
+        // A default Touch has fingerId 0, so the AI takes the finger lock as finger 0 on its
+        // first move and keeps it in MovePaddle.
         MovePaddle(target, new Touch());
     }
 
@@ -144,7 +144,7 @@ public class MiniGame5PlayerController : MonoBehaviour
     /// <summary>
     /// Finger that owns the paddle; -256 means no finger holds it.
     /// </summary>
-    int currentTouchID;
+    int currentTouchID = -256;
     /// <summary>
     /// Once true, later touches may land on the other half and still drag the paddle, clamped to
     /// its own half.

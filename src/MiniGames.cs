@@ -1,12 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using SimpleJSON;
 using UnityEngine;
-using UnityEngine.Networking;
-using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Monetization;
 using System;
 
 /// <summary>

@@ -22,6 +22,9 @@ public class Tutorial : MonoBehaviour
 	public GameObject leftCheek;
 	public GameObject sink;
 	public Button sinkButton;
+	// Set when the teeth brushing starts during the tour; the brushing room loads the bathroom
+	// again, and the tour goes on from there.
+	private static bool teethBrushed;
 
 	private void Start()
 	{
@@ -29,7 +32,7 @@ public class Tutorial : MonoBehaviour
 		{
 			StartCoroutine(TutorialScenario());
 		}
-		else
+		else if (PlayerPrefs.GetInt(Constants.FIRST_START) != 1)
 		{
 			StartCoroutine(TutorialBathRoom());
 		}
@@ -154,20 +157,24 @@ public class Tutorial : MonoBehaviour
 	/// <returns>The bath room.</returns>
 	private IEnumerator TutorialBathRoom()
 	{
-		yield return new WaitForSeconds(0.25f);
-		tutorialText.GetComponentInChildren<Text>().text = "Great";
-		tutorialText.GetComponent<Animator>().SetTrigger("OpenPanel");
-		yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
-		tutorialText.GetComponent<Animator>().SetTrigger("ClosePanel");
-		yield return new WaitForSeconds(0.5f);
-		tutorialText.GetComponentInChildren<Text>().text = "Touch different objects to use them!";
-		tutorialText.GetComponent<Animator>().SetTrigger("OpenPanel");
-		FingerMove(sink);
-		sinkButton.interactable = true;
-		yield return new WaitUntil(() => BathRoom.instance.isBrushing == true);
-		// The hand is hidden once brushing starts, since no further pointing follows.
-		fingerPointer.SetActive(false);
-		tutorialText.GetComponent<Animator>().SetTrigger("ClosePanel");
+		if (!teethBrushed)
+		{
+			yield return new WaitForSeconds(0.25f);
+			tutorialText.GetComponentInChildren<Text>().text = "Great";
+			tutorialText.GetComponent<Animator>().SetTrigger("OpenPanel");
+			yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
+			tutorialText.GetComponent<Animator>().SetTrigger("ClosePanel");
+			yield return new WaitForSeconds(0.5f);
+			tutorialText.GetComponentInChildren<Text>().text = "Touch different objects to use them!";
+			tutorialText.GetComponent<Animator>().SetTrigger("OpenPanel");
+			FingerMove(sink);
+			sinkButton.interactable = true;
+			yield return new WaitUntil(() => BathRoom.instance.isBrushing == true);
+			teethBrushed = true;
+			// The hand is hidden once brushing starts, since no further pointing follows.
+			fingerPointer.SetActive(false);
+			tutorialText.GetComponent<Animator>().SetTrigger("ClosePanel");
+		}
 		yield return new WaitUntil(() => BathRoom.instance.isBrushing == false);
 		yield return new WaitForSeconds(0.5f);
 		tutorialText.GetComponentInChildren<Text>().text = "Excellent! Now we can play.";
@@ -175,6 +182,7 @@ public class Tutorial : MonoBehaviour
 		yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
 		// Marks the first run done before leaving, so the tutorial is not replayed.
 		PlayerPrefs.SetInt(Constants.FIRST_START, 1);
+		teethBrushed = false;
 		SceneManager.LoadScene(Constants.LIVINGROOM);
 	}
 	/// <summary>

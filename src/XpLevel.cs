@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Persists across scenes. XP is stored as a single total under XP_LEVEL: level = total/100,
@@ -24,6 +25,7 @@ public class XpLevel : MonoBehaviour
     {
         xpLevel = GetXpLevel();
         xpValue = PlayerPrefs.GetInt(Constants.XP_LEVEL);
+        bool grownUp = xpValue >= Constants.GROWNUP_LEVEL_THRESHOLD;
         xpValue += _increaseValue;
 
         // Clamps at MAX_XP_LEVEL, a cap on total XP, not on the level.
@@ -38,6 +40,13 @@ public class XpLevel : MonoBehaviour
         if (UIButtonHandler.instance != null)
         {
             UIButtonHandler.instance.RefreshXp();
+        }
+
+        // The first time XP reaches the threshold the grow-up cut-scene plays, then returns here.
+        if (!grownUp && xpValue >= Constants.GROWNUP_LEVEL_THRESHOLD)
+        {
+            PlayerPrefs.SetString(Constants.LAST_LOAD_SCENE, SceneManager.GetActiveScene().name);
+            SceneManager.LoadScene(Constants.GROWNUP);
         }
     }
 

@@ -1,0 +1,130 @@
+// The start's commands, one a line (README lists them). Tests run the game through them too.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Commands
+{
+    static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+    /// <summary>Runs one command line; false after quit.</summary>
+    public static bool Run(string line)
+    {
+        string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#"))
+        {
+            return true;
+        }
+        try
+        {
+            switch (w[0])
+            {
+                case "load":
+                    if (int.TryParse(w[1], out int index))
+                        SceneManager.LoadScene(index);
+                    else
+                        SceneManager.LoadScene(w[1]);
+                    EngineHost.Frame();
+                    break;
+                case "frames": EngineHost.Frames(int.Parse(w[1])); break;
+                case "wait": EngineHost.Seconds(float.Parse(w[1], inv)); break;
+                case "press": Press(w[1], w.Length > 2 ? w[2] : null); EngineHost.Frame(); break;
+                case "select": Selected(w[1]); EngineHost.Frame(); break;
+                case "key": Input.HostKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); EngineHost.Frame(); break;
+                case "down": Input.HostPointerDown(F(w[1]), F(w[2])); EngineHost.Frame(); break;
+                case "move": Input.HostPointerMove(F(w[1]), F(w[2])); EngineHost.Frame(); break;
+                case "up": Input.HostPointerUp(); EngineHost.Frame(); break;
+                case "tap":
+                    Input.HostPointerDown(F(w[1]), F(w[2]));
+                    EngineHost.Frame();
+                    Input.HostPointerUp();
+                    EngineHost.Frame();
+                    break;
+                case "prefs":
+                    foreach (var p in EngineHost.Prefs().OrderBy(p => p.Key, StringComparer.Ordinal))
+                        Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, inv));
+                    break;
+                case "show": Show(string.Join(" ", w.Skip(1))); break;
+                case "quit": Application.Quit(); EngineHost.Frame(); return false;
+                default: Console.WriteLine("unknown command: " + w[0]); break;
+            }
+        }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is OverflowException)
+        {
+            Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
+        }
+        return true;
+    }
+
+    static float F(string s) => float.Parse(s, inv);
+
+    static void Selected(string name)
+    {
+        if (EventSystem.current == null)
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+        EventSystem.current.SetSelectedGameObject(EngineHost.Find(name));
+    }
+
+    /// <summary>Calls a public method of the active component of a type, as a button's onClick does.</summary>
+    public static void Press(string target, string arg)
+    {
+        int dot = target.LastIndexOf('.');
+        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        Type type = typeof(Scenes).Assembly.GetType(typeName) ?? typeof(LivingRoom).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+        Component component = type == null ? null : (Component)EngineHost.FindActive(type);
+        if (component == null)
+        {
+            Console.WriteLine("no active " + typeName);
+            return;
+        }
+        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+            .Where(m => m.Name == methodName && m.GetParameters().Count(p => !p.IsOptional) <= (arg == null ? 0 : 1) && m.GetParameters().Length >= (arg == null ? 0 : 1))
+            .FirstOrDefault();
+        if (method == null)
+        {
+            Console.WriteLine("no method " + target);
+            return;
+        }
+        ParameterInfo[] ps = method.GetParameters();
+        object[] values = ps.Select(p => p.HasDefaultValue ? p.DefaultValue : null).ToArray();
+        if (arg != null)
+            values[0] = Arg(arg, ps[0].ParameterType);
+        object result = method.Invoke(method.IsStatic ? null : component, values);
+        if (result is System.Collections.IEnumerator routine)
+            ((MonoBehaviour)component).StartCoroutine(routine);
+    }
+
+    static object Arg(string s, Type t)
+    {
+        if (t == typeof(int)) return int.Parse(s, inv);
+        if (t == typeof(float)) return F(s);
+        if (t == typeof(bool)) return bool.Parse(s);
+        if (t.IsEnum) return Enum.Parse(t, s);
+        if (t == typeof(GameObject)) return EngineHost.Find(s);
+        return s;
+    }
+
+    static void Show(string name)
+    {
+        GameObject go = EngineHost.Find(name);
+        if (go == null)
+        {
+            Console.WriteLine(name + ": not found");
+            return;
+        }
+        Vector3 p = go.transform.position;
+        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at (" + p.x.ToString(inv) + ", " + p.y.ToString(inv) + ")";
+        if (go.GetComponent<Text>() is Text text) s += " text \"" + text.text + "\"";
+        if (go.GetComponent<Image>() is Image image) s += " image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + image.fillAmount.ToString(inv);
+        if (go.GetComponent<Button>() is Button button) s += " button " + (button.interactable ? "interactable" : "locked");
+        if (go.GetComponent<Toggle>() is Toggle toggle) s += " toggle " + (toggle.isOn ? "on" : "off");
+        if (go.GetComponent<Animator>() is Animator animator) s += " animator " + animator.HostStateName;
+        if (go.GetComponent<AudioSource>() is AudioSource audio) s += " audio " + (audio.clip == null ? "none" : audio.clip.name) + (audio.isPlaying ? " playing" : " stopped");
+        Console.WriteLine(s);
+    }
+}

@@ -1,0 +1,110 @@
+// The host's scene table: a short builder per scene that makes the scene's scripts and sets the few
+// values a job needs; the engine's blank placeholders fill the rest. Game rules stay in src/.
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static partial class Scenes
+{
+    /// <summary>Fills the SceneManager table; index 0 is the splash, 1 the living room.</summary>
+    public static void Register()
+    {
+        EngineHost.AddScene("Splash", Splash);
+        EngineHost.AddScene(Constants.LIVINGROOM, LivingRoom);
+        EngineHost.AddScene(Constants.KITCHENROOM, Kitchen);
+        EngineHost.AddScene(Constants.FOOD_SHOP, FoodShop);
+        EngineHost.AddScene(Constants.BATHROOM, BathRoom);
+        EngineHost.AddScene(Constants.TOILETROOM, ToiletRoom);
+        EngineHost.AddScene(Constants.BRUSHING_ROOM, BrushingTeethRoom);
+        EngineHost.AddScene(Constants.BEDROOM, BedRoom);
+        EngineHost.AddScene(Constants.GYMROOM, Gym);
+        EngineHost.AddScene(Constants.PLAYGROUNDROOM, Playground);
+        EngineHost.AddScene(Constants.STAGEROOM, Stage);
+        EngineHost.AddScene(Constants.WARDROBE, Wardrobe);
+        EngineHost.AddScene("LevelsRoom", LevelsRoom);
+        EngineHost.AddScene(Constants.GROWNUP, GrownUp);
+        EngineHost.AddScene(Constants.TUTORIAL, Tutorial);
+        EngineHost.AddScene(Constants.MINIGAMES, MiniGames);
+        EngineHost.AddScene(Constants.MINI_GAME_1, MiniGame1);
+        EngineHost.AddScene(Constants.MINI_GAME_2, MiniGame2);
+        EngineHost.AddScene(Constants.MINI_GAME_3, MiniGame3);
+        EngineHost.AddScene(Constants.MINI_GAME_4, MiniGame4);
+        EngineHost.AddScene(Constants.MINI_GAME_5, MiniGame5);
+        EngineHost.AddScene(Constants.PUZZLE, Puzzle);
+        EngineHost.AddScene(Persistent.SELECT_SCENE_NAME, ColoringBookSelect);
+        EngineHost.AddScene(Persistent.PAINT_SCENE_NAME, ColoringBookPaint);
+        EngineHost.AddScene("Debug", DebugScene);
+    }
+
+    /// <summary>A new object with a component, optionally under a parent.</summary>
+    public static T Make<T>(string name, GameObject parent = null) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null)
+            go.transform.SetParent(parent.transform, false);
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>The camera tagged MainCamera and the UI's EventSystem that every scene has.</summary>
+    public static void CameraAndEvents()
+    {
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        cam.AddComponent<Camera>().orthographicSize = 640;
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+    }
+
+    /// <summary>The HUD of a room: UIButtonHandler with a real level-up panel, the furniture window and the speech balloon.</summary>
+    public static UIButtonHandler Hud()
+    {
+        CameraAndEvents();
+        UIButtonHandler hud = Make<UIButtonHandler>("UIButtonHandler");
+        LevelCompletePanel levelPanel = Make<LevelCompletePanel>("levelCompletedPanel", hud.gameObject);
+        levelPanel.gameObject.AddComponent<AudioSource>();
+        hud.levelCompletedPanel = levelPanel.gameObject;
+        Make<FurnitureUtils>("FurnitureUtils");
+        Make<DialogueBalloon>("DialogueBalloon");
+        return hud;
+    }
+
+    /// <summary>The pet at the middle of the screen, its Animator in the entry state, and its named hit colliders.</summary>
+    public static Character Pet(string entryState)
+    {
+        GameObject pet = new GameObject("Character");
+        pet.transform.position = new Vector3(360, 640, 0);
+        pet.AddComponent<Animator>().Play(entryState);
+        pet.AddComponent<AudioSource>();
+        Character character = pet.AddComponent<Character>();
+        character.layerMask = -1;
+        Hit(pet, "Head", 360, 900);
+        Hit(pet, "LeftCheek", 260, 780);
+        Hit(pet, "RightCheek", 460, 780);
+        Hit(pet, "Chest", 360, 640);
+        Hit(pet, "Tummy", 360, 500);
+        Hit(pet, "LeftFoot", 280, 320);
+        Hit(pet, "RightFoot", 440, 320);
+        return character;
+    }
+
+    static void Hit(GameObject pet, string name, float x, float y)
+    {
+        BoxCollider box = Make<BoxCollider>(name, pet);
+        box.transform.position = new Vector3(x, y, 0);
+        box.size = new Vector3(80, 80, 10);
+    }
+
+    /// <summary>Scene 0: the splash with the managers that live across scenes.</summary>
+    static void Splash()
+    {
+        CameraAndEvents();
+        Make<Hide_Splash>("Hide_Splash");
+        GameObject managers = new GameObject("Managers");
+        managers.AddComponent<AudioSource>();
+        managers.AddComponent<AudioManager>();
+        Make<AdvertisementManager>("AdvertisementManager");
+        Make<XpLevel>("XpLevel");
+        Make<Wallet>("Wallet");
+        Make<EnergyHandler>("EnergyHandler");
+    }
+}

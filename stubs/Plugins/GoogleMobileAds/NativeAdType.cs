@@ -1,0 +1,8 @@
+// Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api.NativeAdType).
+namespace GoogleMobileAds.Api
+{
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}

@@ -1,0 +1,69 @@
+// Stand-in for Unity's engine (UnityEngine.Object): names, Unity's == null for destroyed objects, Instantiate, Destroy, Find.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        string objName;
+        internal bool destroyed;
+
+        public string name
+        {
+            get { return this is Component c && (object)c.go != null ? c.go.name : objName; }
+            set { if (this is Component c && (object)c.go != null) c.go.name = value; else objName = value; }
+        }
+
+        internal static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && IsNull(this); }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+        public static void Destroy(Object obj, float t = 0f) { EngineLoop.QueueDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
+        public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject g = target as GameObject ?? (target as Component)?.go;
+            if (!IsNull(g)) g.transform.root.go.keep = true;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] all = FindObjectsOfType(type);
+            return all.Length > 0 ? all[0] : null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var list = new List<Object>();
+            foreach (GameObject g in EngineLoop.objects.ToArray())
+            {
+                if (g.destroyed || !g.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(g)) list.Add(g);
+                foreach (Component c in g.comps) if (type.IsInstanceOfType(c)) list.Add(c);
+            }
+            return list.ToArray();
+        }
+
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, false, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, true, false, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, true, instantiateInWorldSpace, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, false, (position, rotation)); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, true, (position, rotation)); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Instantiate((Object)original, parent, instantiateInWorldSpace); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+    }
+}

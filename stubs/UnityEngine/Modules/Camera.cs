@@ -1,0 +1,47 @@
+// Stand-in for Unity's Camera and Ray: screen point (x, y) is world point (x, y); rays go along +z.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize { get; set; } = 5f;
+        public bool orthographic { get; set; } = true;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public Color backgroundColor { get; set; } = Color.black;
+        public int cullingMask { get; set; } = -1;
+        public RenderTexture targetTexture { get; set; }
+
+        public static Camera main
+        {
+            get
+            {
+                Camera any = null;
+                foreach (Camera c in EngineLoop.All<Camera>())
+                {
+                    if (!c.isActiveAndEnabled) continue;
+                    if (c.tag == "MainCamera") return c;
+                    if (any == null) any = c;
+                }
+                if (any != null) return any;
+                GameObject go = new GameObject("Main Camera");
+                go.tag = "MainCamera";
+                go.transform.position = new Vector3(0, 0, -10);
+                return go.AddComponent<Camera>();
+            }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, transform.position.z), new Vector3(0, 0, 1)); }
+        public void Render() { }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for Unity's engine modules: hooks input, physics contacts and resets into the core loop.
+using System.Runtime.CompilerServices;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    static class EngineModules
+    {
+#pragma warning disable CA2255
+        [ModuleInitializer]
+        internal static void Init()
+        {
+            EngineLoop.FrameStart += Input.FrameStart;
+            EngineLoop.FixedStepEnd += Physics.Step;
+            EngineLoop.FrameEnd += Input.FrameEnd;
+            EngineHost.Resetting += () =>
+            {
+                Input.Reset();
+                Physics.Reset();
+                Screen.Reset();
+                Microphone.Reset();
+                EventSystem.Reset();
+                RenderTexture.active = null;
+            };
+        }
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for Unity's UnityEngine.Events (UnityEvent, UnityAction) and UnityEngine.EventSystems (EventSystem): listener lists and the selected object.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    public abstract class UnityEventBase
+    {
+        internal List<Delegate> listeners = new List<Delegate>();
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public int GetPersistentEventCount() { return 0; }
+        internal void CopyFrom(UnityEventBase other) { listeners = new List<Delegate>(other.listeners); }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void Invoke() { foreach (Delegate d in listeners.ToArray()) ((UnityAction)d)(); }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        public void Invoke(T0 arg0) { foreach (Delegate d in listeners.ToArray()) ((UnityAction<T0>)d)(arg0); }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : Behaviour
+    {
+        static EventSystem cur;
+
+        public static EventSystem current
+        {
+            get
+            {
+                if (cur != null) return cur;
+                foreach (EventSystem e in EngineLoop.All<EventSystem>()) if (e.isActiveAndEnabled) return cur = e;
+                return cur = new GameObject("EventSystem").AddComponent<EventSystem>();
+            }
+            set { cur = value; }
+        }
+
+        public GameObject currentSelectedGameObject { get; private set; }
+        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        public bool IsPointerOverGameObject() { return false; }
+
+        internal static void Reset() { cur = null; }
+    }
+}

@@ -1,0 +1,209 @@
+// Stand-in for Unity's physics queries and contact messages (Physics, Physics2D, RaycastHit, Collision, LayerMask): plain overlap tests, no solver.
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        public int value { get; set; }
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+        public static int NameToLayer(string name) { return System.Array.IndexOf(names, name); }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
+        public static int GetMask(params string[] layerNames)
+        {
+            int m = 0;
+            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
+            return m;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; set; }
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+    }
+
+    public struct ContactPoint2D
+    {
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public ContactPoint[] contacts { get; internal set; }
+        public Vector3 relativeVelocity { get; internal set; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+        public Collider2D otherCollider { get; internal set; }
+        public ContactPoint2D[] contacts { get; internal set; }
+        public Vector2 relativeVelocity { get; internal set; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = ~4;
+
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            Collider2D c = Physics.Top<Collider2D>(origin, layerMask);
+            return c == null ? new RaycastHit2D() : new RaycastHit2D { collider = c, point = origin, normal = -direction.normalized };
+        }
+
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) { return Physics.Top<Collider2D>(point, layerMask); }
+    }
+
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = ~4;
+        static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
+
+        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            Collider c = Top<Collider>(ray.origin, layerMask);
+            hit = new RaycastHit();
+            if (c == null) return false;
+            float z = c.transform.position.z;
+            hit = new RaycastHit { collider = c, point = new Vector3(ray.origin.x, ray.origin.y, z), normal = new Vector3(0, 0, -1), distance = Mathf.Abs(z - ray.origin.z) };
+            return true;
+        }
+        public static bool Raycast(Ray ray) { return Raycast(ray, out RaycastHit _); }
+
+        static bool Live(Component c)
+        {
+            return c != null && c.gameObject.activeInHierarchy && (c is Collider c3 ? c3.enabled : ((Collider2D)c).enabled);
+        }
+
+        internal static T Top<T>(Vector2 p, int layerMask) where T : Component
+        {
+            T best = null;
+            foreach (T c in EngineLoop.All<T>())
+            {
+                if (!Live(c) || ((1 << c.gameObject.layer) & layerMask) == 0 || !Shape.Contains(c, p)) continue;
+                if (best == null || c.transform.position.z <= best.transform.position.z) best = c;
+            }
+            return best;
+        }
+
+        internal static GameObject PickAt(Vector2 p)
+        {
+            Component a = Top<Collider2D>(p, DefaultRaycastLayers), b = Top<Collider>(p, DefaultRaycastLayers);
+            if (a == null) return b == null ? null : b.gameObject;
+            if (b == null) return a.gameObject;
+            return b.transform.position.z < a.transform.position.z ? b.gameObject : a.gameObject;
+        }
+
+        internal static T BodyOf<T>(GameObject go) where T : Component
+        {
+            foreach (T rb in EngineLoop.All<T>())
+                for (Transform t = go.transform; t != null; t = t.parent)
+                    if (rb.transform == t) return rb;
+            return null;
+        }
+
+        static bool HasBody(Component c, HashSet<Transform> bodies)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent) if (bodies.Contains(t)) return true;
+            return false;
+        }
+
+        internal static void Step()
+        {
+            var now = new HashSet<(Component, Component)>();
+            Collect<Collider, Rigidbody>(now);
+            Collect<Collider2D, Rigidbody2D>(now);
+            foreach (var pair in now)
+            {
+                bool isNew = !touching.Contains(pair);
+                if (IsTrigger(pair.Item1) || IsTrigger(pair.Item2)) Send(pair, isNew ? "Enter" : "Stay", true);
+                else if (isNew) Send(pair, "Enter", false);
+            }
+            foreach (var pair in touching)
+                if (!now.Contains(pair) && pair.Item1 != null && pair.Item2 != null)
+                    Send(pair, "Exit", IsTrigger(pair.Item1) || IsTrigger(pair.Item2));
+            touching.Clear();
+            touching.UnionWith(now);
+        }
+
+        static void Collect<TC, TB>(HashSet<(Component, Component)> now) where TC : Component where TB : Component
+        {
+            var bodies = new HashSet<Transform>();
+            foreach (TB rb in EngineLoop.All<TB>()) if (rb.gameObject.activeInHierarchy) bodies.Add(rb.transform);
+            var live = new List<Component>();
+            foreach (TC c in EngineLoop.All<TC>()) if (Live(c)) live.Add(c);
+            for (int i = 0; i < live.Count; i++)
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    Component a = live[i], b = live[j];
+                    if (a.gameObject == b.gameObject) continue;
+                    if (!(IsTrigger(a) || IsTrigger(b) || HasBody(a, bodies) || HasBody(b, bodies))) continue;
+                    if (!Shape.Overlap(a, b)) continue;
+                    now.Add(RuntimeHelpers.GetHashCode(a) <= RuntimeHelpers.GetHashCode(b) ? (a, b) : (b, a));
+                }
+        }
+
+        static bool IsTrigger(Component c) { return c is Collider c3 ? c3.isTrigger : ((Collider2D)c).isTrigger; }
+
+        static void Send((Component, Component) pair, string phase, bool trigger)
+        {
+            Component a = pair.Item1, b = pair.Item2;
+            bool is2D = a is Collider2D;
+            string method = (trigger ? "OnTrigger" : "OnCollision") + phase + (is2D ? "2D" : "");
+            EngineLoop.SendMessage(a.gameObject, method, trigger ? b : Contact(a, b));
+            if (a != null && b != null) EngineLoop.SendMessage(b.gameObject, method, trigger ? a : Contact(b, a));
+        }
+
+        static object Contact(Component self, Component other)
+        {
+            Vector2 p = (Shape.Closest(other, Shape.Center(self)) + Shape.Closest(self, Shape.Center(other))) * 0.5f;
+            if (other is Collider2D o2)
+            {
+                Rigidbody2D ra = ((Collider2D)self).attachedRigidbody, rb = o2.attachedRigidbody;
+                Vector2 v = (rb != null ? rb.velocity : Vector2.zero) - (ra != null ? ra.velocity : Vector2.zero);
+                return new Collision2D { collider = o2, otherCollider = (Collider2D)self, contacts = new[] { new ContactPoint2D { point = p } }, relativeVelocity = v };
+            }
+            Collider o = (Collider)other;
+            Rigidbody sa = ((Collider)self).attachedRigidbody, sb = o.attachedRigidbody;
+            Vector3 rv = (sb != null ? sb.velocity : Vector3.zero) - (sa != null ? sa.velocity : Vector3.zero);
+            return new Collision { collider = o, contacts = new[] { new ContactPoint { point = new Vector3(p.x, p.y, other.transform.position.z) } }, relativeVelocity = rv };
+        }
+
+        internal static void Reset() { touching.Clear(); }
+    }
+}

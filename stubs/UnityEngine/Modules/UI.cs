@@ -1,0 +1,138 @@
+// Stand-in for Unity's UI widgets (UnityEngine.UI: Graphic, Text, Image, Button, Toggle, Slider, HorizontalLayoutGroup): they hold values; nothing is drawn.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        CanvasRenderer cr = new CanvasRenderer();
+        float fadeFrom, fadeTo, fadeTime, fadeLeft;
+        bool fadeUnscaled;
+
+        public Color color { get; set; } = Color.white;
+        public bool raycastTarget { get; set; } = true;
+        public Material material { get; set; }
+        public CanvasRenderer canvasRenderer { get { return cr; } }
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            fadeLeft = 0;
+            if (duration <= 0) { cr.SetAlpha(alpha); return; }
+            fadeFrom = cr.GetAlpha(); fadeTo = alpha; fadeTime = fadeLeft = duration; fadeUnscaled = ignoreTimeScale;
+        }
+
+        internal override void EngineUpdate()
+        {
+            if (fadeLeft <= 0) return;
+            fadeLeft -= fadeUnscaled ? Time.unscaledDeltaTime : Time.deltaTime;
+            cr.SetAlpha(Mathf.Lerp(fadeTo, fadeFrom, Mathf.Max(0, fadeLeft) / fadeTime));
+        }
+
+        internal override void EngineClone(Component source)
+        {
+            cr = new CanvasRenderer();
+            cr.SetAlpha(((Graphic)source).cr.GetAlpha());
+        }
+    }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Text : MaskableGraphic
+    {
+        public string text { get; set; } = "";
+        public int fontSize { get; set; } = 14;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        Sprite overrideS;
+        public Sprite sprite { get; set; }
+        public Sprite overrideSprite { get { return overrideS != null ? overrideS : sprite; } set { overrideS = value; } }
+        public float fillAmount { get; set; } = 1f;
+        public bool preserveAspect { get; set; }
+        public void SetNativeSize() { }
+    }
+
+    public class Selectable : Behaviour
+    {
+        Graphic target;
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get { return target != null ? target : target = gameObject.GetComponent<Image>(); } set { target = value; } }
+        public Image image { get { return targetGraphic as Image; } set { target = value; } }
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        internal override void EngineClone(Component source)
+        {
+            onClick = new ButtonClickedEvent();
+            onClick.CopyFrom(((Button)source).onClick);
+        }
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+        bool on = true;
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        public bool isOn
+        {
+            get { return on; }
+            set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
+        }
+
+        public void SetIsOnWithoutNotify(bool value) { on = value; }
+
+        internal override void EngineClone(Component source)
+        {
+            onValueChanged = new ToggleEvent();
+            onValueChanged.CopyFrom(((Toggle)source).onValueChanged);
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+        float v;
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public float minValue { get; set; }
+        public float maxValue { get; set; } = 1f;
+        public bool wholeNumbers { get; set; }
+
+        public float value
+        {
+            get { return v; }
+            set
+            {
+                float n = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+                if (n == v) return;
+                v = n;
+                onValueChanged.Invoke(n);
+            }
+        }
+
+        internal override void EngineClone(Component source)
+        {
+            onValueChanged = new SliderEvent();
+            onValueChanged.CopyFrom(((Slider)source).onValueChanged);
+        }
+    }
+
+    public class HorizontalLayoutGroup : Behaviour
+    {
+        public RectOffset padding { get; set; } = new RectOffset();
+        public float spacing { get; set; }
+        public bool childForceExpandWidth { get; set; } = true;
+        public bool childForceExpandHeight { get; set; } = true;
+
+        internal override void EngineClone(Component source)
+        {
+            RectOffset p = ((HorizontalLayoutGroup)source).padding;
+            padding = new RectOffset(p.left, p.right, p.top, p.bottom);
+        }
+    }
+}
