@@ -54,6 +54,11 @@ public static class Commands
                 default: Console.WriteLine("unknown command: " + w[0]); break;
             }
         }
+        catch (TargetInvocationException e)
+        {
+            Console.WriteLine("[Exception] " + e.InnerException);
+            EngineHost.Exceptions.Add(e.InnerException);
+        }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is OverflowException)
         {
             Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
@@ -109,6 +114,9 @@ public static class Commands
         return s;
     }
 
+    // Looks a component up without the blank one that a placeholder object would add.
+    static T One<T>(GameObject go) => go.GetComponents<T>().FirstOrDefault();
+
     static void Show(string name)
     {
         GameObject go = EngineHost.Find(name);
@@ -119,12 +127,13 @@ public static class Commands
         }
         Vector3 p = go.transform.position;
         string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at (" + p.x.ToString(inv) + ", " + p.y.ToString(inv) + ")";
-        if (go.GetComponent<Text>() is Text text) s += " text \"" + text.text + "\"";
-        if (go.GetComponent<Image>() is Image image) s += " image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + image.fillAmount.ToString(inv);
-        if (go.GetComponent<Button>() is Button button) s += " button " + (button.interactable ? "interactable" : "locked");
-        if (go.GetComponent<Toggle>() is Toggle toggle) s += " toggle " + (toggle.isOn ? "on" : "off");
-        if (go.GetComponent<Animator>() is Animator animator) s += " animator " + animator.HostStateName;
-        if (go.GetComponent<AudioSource>() is AudioSource audio) s += " audio " + (audio.clip == null ? "none" : audio.clip.name) + (audio.isPlaying ? " playing" : " stopped");
+        if (One<Text>(go) is Text text) s += " text \"" + text.text + "\"";
+        if (One<Image>(go) is Image image) s += " image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + image.fillAmount.ToString(inv);
+        if (One<SpriteRenderer>(go) is SpriteRenderer sr) s += " sprite " + (sr.sprite == null ? "none" : sr.sprite.name);
+        if (One<Button>(go) is Button button) s += " button " + (button.interactable ? "interactable" : "locked");
+        if (One<Toggle>(go) is Toggle toggle) s += " toggle " + (toggle.isOn ? "on" : "off");
+        if (One<Animator>(go) is Animator animator) s += " animator " + animator.HostStateName;
+        if (One<AudioSource>(go) is AudioSource audio) s += " audio " + (audio.clip == null ? "none" : audio.clip.name) + (audio.isPlaying ? " playing" : " stopped");
         Console.WriteLine(s);
     }
 }

@@ -3,12 +3,112 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static void BathRoom() { Hud(); }
-    static void ToiletRoom() { Hud(); }
-    static void BrushingTeethRoom() { CameraAndEvents(); }
-    static void BedRoom() { Hud(); }
-    static void Gym() { Hud(); }
-    static void Playground() { Hud(); }
-    static void Stage() { Hud(); }
-    static void GrownUp() { CameraAndEvents(); }
+    /// <summary>The bathroom: shower head, soap blobs on the pet, the sponge that soaps them, the wardrobe's body and the tutorial's bathroom part.</summary>
+    static void BathRoom()
+    {
+        Hud();
+        Character pet = Pet(Constants.IDLE);
+        BathClothes(pet.gameObject);
+        BathRoom bath = Make<BathRoom>("BathRoom");
+        bath.bathroomFurniture = new[] { new GameObject("Cabinet") };
+        bath.shower = Make<UnityEngine.UI.Image>("shower").gameObject;
+        bath.btnCloseShower = new GameObject("btnCloseShower");
+        // The sponge lies over the soap blobs, so it soaps them each time the shower opens.
+        BoxCollider sponge = Make<BoxCollider>("Sponge");
+        sponge.transform.position = new Vector3(360, 600, 2);
+        sponge.size = new Vector3(200, 200, 10);
+        bath.sponge = sponge.gameObject;
+        bath.spongePlate = new GameObject("spongePlate");
+        foreach (GameObject hidden in new[] { bath.shower, bath.btnCloseShower, bath.sponge, bath.spongePlate })
+            hidden.SetActive(false);
+        GameObject soap = Make<Soap>("Soap").gameObject;
+        for (int i = 0; i < 3; i++)
+        {
+            BoxCollider blob = Make<BoxCollider>("SoapBlob" + i, soap);
+            blob.isTrigger = true;
+            blob.size = new Vector3(30, 30, 10);
+            blob.transform.position = new Vector3(330 + 30 * i, 600, 1);
+            blob.gameObject.AddComponent<Animator>();
+            blob.gameObject.AddComponent<SpriteRenderer>();
+            blob.gameObject.AddComponent<Paste>();
+        }
+        BoxCollider head = Make<BoxCollider>("ShowerHead");
+        head.transform.position = new Vector3(560, 700, 0);
+        head.size = new Vector3(80, 80, 10);
+        head.gameObject.AddComponent<AudioSource>();
+        head.gameObject.AddComponent<ShowerTouchFollower>();
+        Make<Tutorial>("Tutorial");
+    }
+
+    /// <summary>The wardrobe's category objects on the pet (Wings among them) and WardrobeUtils, which dresses it.</summary>
+    static void BathClothes(GameObject pet)
+    {
+        foreach (string category in new[] { "Costumes", "Outfit", "Hats", "Hair", "Glasses", "Footwear", "Wings" })
+            new GameObject(category).transform.SetParent(pet.transform, false);
+        // Wings prefabs go under head and the shower hides the children of "Wings": one object.
+        Make<WardrobeUtils>("WardrobeUtils").head = pet.transform.Find("Wings").gameObject;
+    }
+
+    static void ToiletRoom()
+    {
+        Hud();
+        Pet(Constants.IDLE);
+        ToiletRoom toilet = Make<ToiletRoom>("ToiletRoom");
+        toilet.gameObject.AddComponent<AudioSource>();
+        // The furniture window is one object, shared by FurnitureUtils and the toilet door's check.
+        toilet.furnitureUpradeWindow = new GameObject("furnitureWindow");
+        Object.FindObjectOfType<FurnitureUtils>().furnitureWindow = toilet.furnitureUpradeWindow;
+        // The door slides to world x = pointer x * 12; it goes in past x -7.5 (a drag off the screen's left edge).
+        BoxCollider door = Make<BoxCollider>("ToiletDoor");
+        door.transform.position = new Vector3(0, 640, 0);
+        door.size = new Vector3(160, 400, 10);
+        door.gameObject.AddComponent<ToiletDoor>();
+    }
+
+    static void BrushingTeethRoom()
+    {
+        CameraAndEvents();
+        BrushingTeethRoom room = Make<BrushingTeethRoom>("BrushingTeethRoom");
+        room.gameObject.AddComponent<AudioSource>();
+        room.animatorCharacter = Make<Animator>("Character");
+        room.animatorCharacter.Play("BrushingTeeth");
+    }
+
+    static void BedRoom()
+    {
+        Hud();
+        Pet(Constants.SLEEPING_IDLE);
+        Make<BedRoom>("BedRoom").gameObject.AddComponent<AudioSource>();
+    }
+
+    static void Gym()
+    {
+        Hud();
+        Pet(Constants.IDLE);
+        Make<GymRoom>("GymRoom");
+    }
+
+    static void Playground()
+    {
+        Hud();
+        Pet(Constants.IDLE);
+        Make<PlaygroundRoom>("PlaygroundRoom");
+    }
+
+    static void Stage()
+    {
+        Hud();
+        Pet(Constants.IDLE);
+        Make<StageRoom>("StageRoom");
+    }
+
+    static void GrownUp()
+    {
+        CameraAndEvents();
+        GameObject scene = new GameObject("GrownUpTransformation");
+        scene.AddComponent<Animator>();
+        scene.AddComponent<ParticleSystem>();
+        scene.AddComponent<AudioSource>();
+        scene.AddComponent<GrownUpTransformation>();
+    }
 }

@@ -34,6 +34,21 @@ public static partial class Scenes
         EngineHost.AddScene(Persistent.SELECT_SCENE_NAME, ColoringBookSelect);
         EngineHost.AddScene(Persistent.PAINT_SCENE_NAME, ColoringBookPaint);
         EngineHost.AddScene("Debug", DebugScene);
+        EngineHost.ResourceType = ResourceTypeOf;
+    }
+
+    /// <summary>What an untyped Resources.Load returns: outfit textures (body skins) beside the outfit prefabs, colouring-book pictures; null = a prefab.</summary>
+    static Type ResourceTypeOf(string path)
+    {
+        if (path.StartsWith("Clothes/Outfit/") && !path.EndsWith(" Wings"))
+        {
+            string name = path.Substring("Clothes/Outfit/".Length);
+            bool prefab = Resources.Load<InventoryWardrobeList>("InventoryWardrobeList").itemList.Exists(i => i.wardrobeType == "Outfit" && i.itemName == name && i.hasOutfitPrefab);
+            return prefab ? null : typeof(Texture2D);
+        }
+        if (path.StartsWith("ColoringBook/"))
+            return typeof(Texture2D);
+        return null;
     }
 
     /// <summary>A new object with a component, optionally under a parent.</summary>
@@ -98,9 +113,14 @@ public static partial class Scenes
     static void Splash()
     {
         CameraAndEvents();
-        Make<Hide_Splash>("Hide_Splash");
+        Hide_Splash splash = Make<Hide_Splash>("Hide_Splash");
+        splash.loadingImage = new GameObject("loadingImage");
+        splash.btnNext = new GameObject("btnNext");
+        splash.panelPermissions = new GameObject("panelPermissions");
+        foreach (GameObject scaledIn in new[] { splash.loadingImage, splash.btnNext, splash.panelPermissions })
+            scaledIn.transform.localScale = Vector3.zero;
         GameObject managers = new GameObject("Managers");
-        managers.AddComponent<AudioSource>();
+        managers.AddComponent<AudioSource>().loop = true;
         managers.AddComponent<AudioManager>();
         Make<AdvertisementManager>("AdvertisementManager");
         Make<XpLevel>("XpLevel");

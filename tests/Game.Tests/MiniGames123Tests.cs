@@ -1,0 +1,185 @@
+// Jobs 30-33, 39, 40 (mini-games menu, mini-games 1-3, their interstitials, RateMe) and the mini-games' score rules.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MiniGames123Tests : Play
+{
+    const string Gui = "press MiniGame1GUIManager.", Mg2 = "press MiniGame2UIManager.", Mg3 = "press MiniGame3GameScene.";
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    static string Output(params string[] lines)
+    {
+        TextWriter old = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { Run(lines); }
+        finally { Console.SetOut(old); }
+        return log.ToString();
+    }
+
+    static float Energy => PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY);
+    static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
+    static bool Active(string name) => EngineHost.Find(name).activeInHierarchy;
+
+    /// <summary>Mini-game 1 from Play: the first touch arms the input, then each cycle holds 1.5 s (up) and lets go 1.5 s (down).</summary>
+    static void Mg1Run(int cycles)
+    {
+        Run(Gui + "OnPlayButtonClicked", "tap 400 600");
+        for (int i = 0; i < cycles; i++)
+            Run("down 400 600", "wait 1.5", "up", "wait 1.5");
+    }
+
+    /// <summary>Mini-game 3 after Play: each I piece (x 3..6) is moved by steps (- left, + right) and dropped.</summary>
+    static void DropPieces(params int[] steps)
+    {
+        Run("wait 1.8");
+        foreach (int step in steps)
+        {
+            for (int i = 0; i < Math.Abs(step); i++)
+                Run("down 60 100", Mg3 + (step < 0 ? "OnButton_Left" : "OnButton_Right"), "up");
+            Run(Mg3 + "OnButtonDown_PointerDown", "wait 1");
+        }
+    }
+
+    [Fact]
+    public void Job30_MenuLoadsAGameAndOpensAStorePage()
+    {
+        Start(Constants.MINIGAMES);
+        string log = Output("press MiniGames.OnButton_OpenApp com.other.game", "press MiniGames.OnButton_MiniGame2", "frames 3");
+        Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=com.other.game", log);
+        Assert.Equal(Constants.MINI_GAME_2, Scene);
+    }
+
+    [Fact]
+    public void Job31_MiniGame1ShopRunCrashReviveAndPayout()
+    {
+        PlayerPrefs.SetInt("MiniGame1Coins", 300);
+        Start(Constants.MINI_GAME_1);
+        int coins = Coins;
+        Run(Gui + "OnMenuButtonClicked", Gui + "OnShopButtonClicked", Gui + "BuyPowerUp 4", "key Escape", "key Escape");
+        Assert.Equal("1", Find<UnityEngine.UI.Text>("shopItemsAmmount3").text);
+        Mg1Run(6);
+        Run("wait 5");
+        Assert.True(Active("ReviveIcon"));
+        Run(Gui + "UsePowerUp 4", "wait 8");
+        int best = PlayerPrefs.GetInt("MiniGame1BestDistance");
+        Assert.InRange(best, 150, 299);
+        Assert.Equal(coins + best / 150, Coins);
+        Assert.Equal(30f, Energy);
+        Assert.Equal(5, Xp);
+        Assert.Equal(50, PlayerPrefs.GetInt("MiniGame1Coins"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MiniGame1Revive"));
+        Assert.True(Active("pausePanel"));
+    }
+
+    [Fact]
+    public void Job32_MiniGame2PlayMoveAndGameOverAfterAMinute()
+    {
+        Start(Constants.MINI_GAME_2);
+        Run(Mg2 + "OnToggle_Music false", Mg2 + "OnButton_Play", Mg2 + "OnButton_Left", Mg2 + "OnButton_Up", Mg2 + "OnButton_Up", "wait 59");
+        Assert.False(Active("gameOverPanel"));
+        Run("wait 1.2");
+        Assert.True(Active("gameOverPanel"));
+        Assert.False(Active("backgroundMusic"));
+        Assert.Equal("3", Find<UnityEngine.UI.Text>("gameoverScoreText").text);
+        Assert.Equal("3", Find<UnityEngine.UI.Text>("gameOverHighScoreText").text);
+        Assert.Equal(0, PlayerPrefs.GetInt(MiniGame2Constants.MUSIC));
+    }
+
+    [Fact]
+    public void Job33_MiniGame3ClearsARowScoresAndPaysAtGameOver()
+    {
+        Start(Constants.MINI_GAME_3);
+        UnityEngine.Random.InitState(47); // the first three pieces are I pieces
+        Run("frames 2", "press MiniGame3UIManager.OnButton_Play");
+        DropPieces(-3, 1, 5);
+        Run("wait 1");
+        Assert.Equal(10, MiniGame3GameScene.instance.currentScore);
+        Assert.Equal(1, MiniGame3GameScene.instance.linesDeleted);
+        for (int i = 0; i < 20 && !Active("gameOverPanel"); i++)
+            Run(Mg3 + "OnButtonDown_PointerDown", "wait 1");
+        Assert.True(Active("gameOverPanel"));
+        Assert.Equal("10", Find<UnityEngine.UI.Text>("highScoreText").text);
+        Assert.Equal(30f, Energy);
+        Assert.Equal(5, Xp);
+    }
+
+    [Fact]
+    public void Job39_MiniGameReplayShowsAnInterstitialOnEachCountedCall()
+    {
+        Start(Constants.MINI_GAME_2);
+        string[] logs = Enumerable.Range(0, 3).Select(i => Output(Mg2 + "OnButton_Replay")).ToArray();
+        Assert.Contains("[Ad] Heyzap interstitial shown", logs[0]);
+        Assert.Contains("[Ad] Heyzap interstitial shown", logs[1]);
+        Assert.Contains("[Ad] AdMob interstitial shown", logs[2]);
+    }
+
+    [Fact]
+    public void Job40_RateMoreAppsAndShareFromTheMenu()
+    {
+        Start(Constants.MINIGAMES);
+        string log = Output("frames 2", "press RateMe.OnButton_Rate", "press RateMe.OnButton_MoreApps", "press RateMe.OnButton_Share");
+        Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=" + Application.identifier, log);
+        Assert.Contains("[OpenURL] https://play.google.com/store/apps/developer?id=Pet+Games", log);
+        Assert.Contains("startActivity(android.content.Intent)", log);
+    }
+
+    // Rule: mini-game 1 pays distance/150 coins (integer division) and keeps the best distance unless beaten.
+    [Fact]
+    public void MiniGame1ShortRunPaysNoCoinsAndKeepsAHigherBest()
+    {
+        PlayerPrefs.SetInt("MiniGame1BestDistance", 1000);
+        Start(Constants.MINI_GAME_1);
+        int coins = Coins;
+        Mg1Run(0);
+        Run("wait 6");
+        Assert.True(Active("pausePanel"));
+        Assert.Equal(coins, Coins);
+        Assert.Equal(5, Xp);
+        Assert.Equal(1000, PlayerPrefs.GetInt("MiniGame1BestDistance"));
+        Assert.Equal("1000M", Find<UnityEngine.UI.Text>("distanceBest").text);
+    }
+
+    // Rule: mini-game 2's best is saved only when beaten.
+    [Fact]
+    public void MiniGame2LowerScoreKeepsTheBest()
+    {
+        PlayerPrefs.SetInt(MiniGame2Constants.HIGH_SCORE, 5);
+        Start(Constants.MINI_GAME_2);
+        Run(Mg2 + "OnButton_Play", Mg2 + "OnButton_Right", Mg2 + "OnButton_Pause", Mg2 + "OnButton_Right", "wait 70");
+        Assert.False(Active("gameOverPanel"));
+        Run(Mg2 + "OnButton_Continue", "wait 61");
+        Assert.Equal("1", Find<UnityEngine.UI.Text>("gameoverScoreText").text);
+        Assert.Equal("5", Find<UnityEngine.UI.Text>("gameOverHighScoreText").text);
+        Assert.Equal(5, PlayerPrefs.GetInt(MiniGame2Constants.HIGH_SCORE));
+    }
+
+    // Rule: mini-game 3 scores level x 10 x rows cleared at once.
+    [Fact]
+    public void MiniGame3TwoRowsAtOnceScoreTwenty()
+    {
+        Start(Constants.MINI_GAME_3);
+        UnityEngine.Random.InitState(56502); // I, I, I, I, O, O
+        Run("frames 2", "press MiniGame3UIManager.OnButton_Play");
+        DropPieces(-3, 1, -3, 1, 4, 6);
+        Run("wait 1");
+        Assert.Equal(20, MiniGame3GameScene.instance.currentScore);
+        Assert.Equal(2, MiniGame3GameScene.instance.linesDeleted);
+    }
+
+    // Rule: mini-game 1's interstitial shows on every 2nd (Heyzap) and 4th (AdMob) retry, then the count starts again.
+    [Fact]
+    public void MiniGame1RetryInterstitialOnSecondAndFourthCall()
+    {
+        Start(Constants.MINI_GAME_1);
+        Run(Gui + "OnPlayButtonClicked");
+        string[] logs = Enumerable.Range(0, 5).Select(i => Output(Gui + "OnRetryButtonClicked")).ToArray();
+        Assert.DoesNotContain("[Ad]", logs[0] + logs[2] + logs[4]);
+        Assert.Contains("[Ad] Heyzap interstitial shown", logs[1]);
+        Assert.Contains("[Ad] AdMob interstitial shown", logs[3]);
+        Assert.Equal(1, PlayerPrefs.GetInt("prefsadcounter1minigame"));
+    }
+}
