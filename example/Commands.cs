@@ -126,7 +126,7 @@ public static class Commands
             return;
         }
         Vector3 p = go.transform.position;
-        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at (" + p.x.ToString(inv) + ", " + p.y.ToString(inv) + ")";
+        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at (" + p.x.ToString(inv) + ", " + p.y.ToString(inv) + ") scale " + go.transform.localScale.x.ToString(inv);
         if (One<Text>(go) is Text text) s += " text \"" + text.text + "\"";
         if (One<Image>(go) is Image image) s += " image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + image.fillAmount.ToString(inv);
         if (One<SpriteRenderer>(go) is SpriteRenderer sr) s += " sprite " + (sr.sprite == null ? "none" : sr.sprite.name);

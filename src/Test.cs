@@ -25,6 +25,9 @@ public class Test : MonoBehaviour
         instance = this;
         DontDestroyOnLoad(gameObject);
         gameObject.name = "TESTING";
+        unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        vibrator = currentActivity.Call<AndroidJavaObject>("getSystemService", "vibrator");
         PlayerPrefs.SetInt(Constants.COINS, 99999);
         PlayerPrefs.SetInt(Constants.FIRST_START, 1);
         SceneManager.LoadScene(Constants.LIVINGROOM);

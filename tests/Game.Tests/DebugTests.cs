@@ -40,6 +40,9 @@ public class DebugTests : Play
         PlayerPrefs.SetFloat(Constants.GYMROOM_ENERGY, 50);
         Run("key A");
         Assert.Equal(0, PlayerPrefs.GetFloat(Constants.GYMROOM_ENERGY));
+        string vibration = Printed(() => Run("key V", "key C"));
+        Assert.Contains("vibrate(", vibration);
+        Assert.Contains("cancel()", vibration);
         Run("key D", "key Space");
         Assert.Equal(0, Coins);
         Assert.Equal(100, PlayerPrefs.GetFloat(Constants.BEDROOM_ENERGY));
