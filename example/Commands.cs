@@ -29,7 +29,8 @@ public static class Commands
                         SceneManager.LoadScene(index);
                     else
                         SceneManager.LoadScene(w[1]);
-                    EngineHost.Frame();
+                    // The load happens at the end of this frame; the next is the new scene's first.
+                    EngineHost.Frames(2);
                     break;
                 case "frames": EngineHost.Frames(int.Parse(w[1])); break;
                 case "wait": EngineHost.Seconds(float.Parse(w[1], inv)); break;
@@ -87,18 +88,22 @@ public static class Commands
             Console.WriteLine("no active " + typeName);
             return;
         }
-        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-            .Where(m => m.Name == methodName && m.GetParameters().Count(p => !p.IsOptional) <= (arg == null ? 0 : 1) && m.GetParameters().Length >= (arg == null ? 0 : 1))
-            .FirstOrDefault();
-        if (method == null)
+        // Several ARGs, split at spaces, go to a method with that many parameters; the last takes the rest of the line.
+        foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == methodName))
         {
-            Console.WriteLine("no method " + target);
+            ParameterInfo[] ps = method.GetParameters();
+            string[] args = arg == null ? new string[0] : arg.Split(' ', Math.Max(ps.Length, 1));
+            if (args.Length > ps.Length || ps.Count(p => !p.IsOptional) > args.Length)
+                continue;
+            object[] values = ps.Select((p, i) => i < args.Length ? Arg(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+            Invoke(method, component, values);
             return;
         }
-        ParameterInfo[] ps = method.GetParameters();
-        object[] values = ps.Select(p => p.HasDefaultValue ? p.DefaultValue : null).ToArray();
-        if (arg != null)
-            values[0] = Arg(arg, ps[0].ParameterType);
+        Console.WriteLine("no method " + target);
+    }
+
+    static void Invoke(MethodInfo method, Component component, object[] values)
+    {
         object result = method.Invoke(method.IsStatic ? null : component, values);
         if (result is System.Collections.IEnumerator routine)
             ((MonoBehaviour)component).StartCoroutine(routine);
@@ -111,6 +116,7 @@ public static class Commands
         if (t == typeof(bool)) return bool.Parse(s);
         if (t.IsEnum) return Enum.Parse(t, s);
         if (t == typeof(GameObject)) return EngineHost.Find(s);
+        if (typeof(Component).IsAssignableFrom(t)) return EngineHost.Find(s).GetComponent(t);
         return s;
     }
 

@@ -79,7 +79,7 @@ public class DebugTests : Play
         string log = Printed(() => Run("wait 8"));
         Assert.Contains("Internet is False", log);
         Assert.Contains("Started Coroutine and waiting", log.Substring(log.IndexOf("Internet is False")));
-        Assert.Contains("AlarmReceiver.setNotification(1, Hungry, Feed me, 30)", Printed(() => NotificationManager.SetNotification(1, "Hungry", "Feed me", 30)));
+        Assert.Contains("AlarmReceiver.setNotification(1, Hungry, FeedMe, 30)", Printed(() => Run("press NotificationManager.SetNotification 1 Hungry FeedMe 30")));
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class DebugTests : Play
         Assert.Equal(100, EngineHost.Find("SmoothFollow").transform.position.x);
         typeof(LayoutFixer).GetMethod("OnRectTransformDimensionsChange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<LayoutFixer>("LayoutFixer"), null);
         Assert.Equal(5, Find<HorizontalLayoutGroup>("LayoutFixer").padding.bottom);
-        Find<FingerMove>("FingerMove").MoveToObject(EngineHost.Find("FingerTarget").transform);
+        Run("press FingerMove.MoveToObject FingerTarget");
         Assert.True(Find<Button>("FingerTarget").interactable);
         Run("press Ball.brokeScreen", "press AnimationTrigger.AnimateParrot", "press UnityStandardAssets.Utility.SimpleActivatorMenu.NextCamera");
         Assert.True(Active("brokenGlass"));

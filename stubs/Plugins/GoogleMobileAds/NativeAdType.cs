@@ -1,8 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api.NativeAdType).
 namespace GoogleMobileAds.Api
 {
-    public enum NativeAdType
-    {
-        CustomTemplate
-    }
+    public enum NativeAdType { }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Assembly engine = typeof(Object).Assembly;
 
-        internal static Object Clone(Object original, Transform parent, bool hasParent, bool worldStays, (Vector3 pos, Quaternion rot)? pose)
+        internal static Object Clone(Object original, Transform parent, bool hasParent, (Vector3 pos, Quaternion rot)? pose)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.go;
@@ -42,7 +42,7 @@ namespace UnityEngine
                     root.transform.position = src.transform.position;
                     root.transform.rotation = src.transform.rotation;
                 }
-                if (hasParent) root.transform.SetParent(parent, worldStays);
+                if (hasParent) root.transform.SetParent(parent, false);
                 if (pose.HasValue) { root.transform.position = pose.Value.pos; root.transform.rotation = pose.Value.rot; }
                 if (fromAsset)
                 {

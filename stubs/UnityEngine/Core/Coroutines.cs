@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int waitFrame;
@@ -50,12 +49,6 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
     public class AsyncOperation : YieldInstruction
     {
         internal int sceneIndex = -1;
@@ -67,7 +60,7 @@ namespace UnityEngine
     internal static class Routines
     {
         internal enum Phase { Fixed, Update, EndOfFrame }
-        class Inv { public MonoBehaviour owner; public string method; public float due, rate; public int frame; }
+        class Inv { public MonoBehaviour owner; public string method; public float due; public int frame; }
         static readonly List<Coroutine> running = new List<Coroutine>();
         static readonly List<Inv> invokes = new List<Inv>();
 
@@ -79,7 +72,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, root = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             running.Add(co);
             Step(co);
@@ -135,27 +128,27 @@ namespace UnityEngine
             if (phase == Phase.Update) RunInvokes();
         }
 
-        internal static void Stop(MonoBehaviour owner, Coroutine c, IEnumerator e)
+        internal static void Stop(MonoBehaviour owner, Coroutine c)
         {
             foreach (Coroutine co in running)
-                if (co.owner == owner && (co == c || (e != null && co.root == e))) co.done = true;
+                if (co.owner == owner && co == c) co.done = true;
         }
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine co in running) if (ReferenceEquals(co.owner, owner)) co.done = true;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            invokes.Add(new Inv { owner = owner, method = method, due = Time.time + time, rate = rate, frame = Time.frameCount });
+            invokes.Add(new Inv { owner = owner, method = method, due = Time.time + time, frame = Time.frameCount });
         }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
-            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
+            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
+        internal static bool IsInvoking(MonoBehaviour owner)
         {
-            return invokes.Exists(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
+            return invokes.Exists(i => ReferenceEquals(i.owner, owner));
         }
         static void RunInvokes()
         {
@@ -164,7 +157,7 @@ namespace UnityEngine
                 if (!invokes.Contains(i)) continue;
                 if (Object.IsNull(i.owner)) { invokes.Remove(i); continue; }
                 if (Time.time < i.due || Time.frameCount <= i.frame) continue;
-                if (i.rate > 0f) { i.due += i.rate; i.frame = Time.frameCount; } else invokes.Remove(i);
+                invokes.Remove(i);
                 EngineLoop.Call(i.owner, i.method);
             }
         }

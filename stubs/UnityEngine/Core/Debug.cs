@@ -7,11 +7,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine("[Log] " + message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine("[Warning] " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("[Error] " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.WriteLine("[Exception] " + exception); }
     }
 
@@ -22,14 +18,12 @@ namespace UnityEngine
         public static string identifier { get { return "com.petgames.virtualpet"; } }
         public static string persistentDataPath { get { return Path.Combine(Path.GetTempPath(), "virtualpet"); } }
         public static string dataPath { get { return Path.Combine(persistentDataPath, "Assets"); } }
-        public static bool isPlaying { get { return true; } }
 
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
         public static void Quit()
         {
             EngineLoop.Broadcast("OnApplicationQuit");
             PlayerPrefs.Flush();
-            EngineHost.QuitRequested = true;
         }
     }
 }

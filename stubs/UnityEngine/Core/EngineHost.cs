@@ -10,14 +10,12 @@ namespace UnityEngine
         public static string PrefsPath;
         public static Func<string, Type> ResourceType;
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static bool QuitRequested { get; internal set; }
         internal static event Action Resetting;
 
         public static void AddScene(string name, Action builder) { SceneManager.Add(name, builder); }
         public static void Frame() { EngineLoop.Frame(); }
         public static void Frames(int n) { for (int i = 0; i < n; i++) EngineLoop.Frame(); }
         public static void Seconds(float s) { Frames((int)Math.Round(s / Time.Step)); }
-        public static void Pause(bool paused) { EngineLoop.Broadcast("OnApplicationPause", paused); }
         public static SortedDictionary<string, object> Prefs() { return PlayerPrefs.Copy(); }
 
         public static GameObject Find(string name)
@@ -47,7 +45,6 @@ namespace UnityEngine
             Time.Reset();
             EngineLoop.Safe(Resetting);
             Exceptions.Clear();
-            QuitRequested = false;
         }
     }
 }

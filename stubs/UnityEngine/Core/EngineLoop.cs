@@ -175,7 +175,7 @@ namespace UnityEngine
         static void EndBehaviour(MonoBehaviour mb)
         {
             Routines.StopAll(mb);
-            Routines.CancelInvoke(mb, null);
+            Routines.CancelInvoke(mb);
             if (mb.awoken) Call(mb, "OnDestroy");
         }
         static void Gather(GameObject g, List<GameObject> into)

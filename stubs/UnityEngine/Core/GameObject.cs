@@ -11,23 +11,17 @@ namespace UnityEngine
         internal int serial;
         string tagValue = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
             comps.Add(new Transform { go = this });
             EngineLoop.Register(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform { get { return (Transform)comps[0]; } }
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public string tag { get { return tagValue; } set { tagValue = value ?? "Untagged"; } }
-        public bool CompareTag(string t) { return tagValue == t; }
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy { get { return ActiveInTree(true); } }
 
@@ -90,7 +84,6 @@ namespace UnityEngine
             return lenient && Blankable(typeof(T)) ? (T)(object)AddComponent(typeof(T)) : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, true); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, true); }
 
         T[] Collect<T>(bool deep, bool includeInactive, bool all)
         {

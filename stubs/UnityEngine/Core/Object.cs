@@ -42,7 +42,6 @@ namespace UnityEngine
             Object[] all = FindObjectsOfType(type);
             return all.Length > 0 ? all[0] : null;
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
         public static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
@@ -55,15 +54,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, false, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, true, false, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, true, instantiateInWorldSpace, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, false, (position, rotation)); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, true, (position, rotation)); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, true, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, (position, rotation)); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Instantiate((Object)original, parent, instantiateInWorldSpace); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static void DeleteKey(string key) { dirty |= Data.Remove(key); }
         public static void DeleteAll() { Data.Clear(); dirty = true; }
         public static void Save() { dirty = true; Flush(); }
 

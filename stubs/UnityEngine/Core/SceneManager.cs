@@ -4,20 +4,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         readonly string sceneName;
-        public int buildIndex { get; }
-        internal Scene(string name, int index) { sceneName = name; buildIndex = index; }
+        internal Scene(string name) { sceneName = name; }
         public string name { get { return sceneName ?? ""; } }
     }
 
     public static class SceneManager
     {
         static readonly List<(string name, Action builder)> table = new List<(string, Action)>();
-        static Scene active = new Scene(null, -1);
+        static Scene active = new Scene(null);
         static int pending = -1;
         static AsyncOperation pendingOp, asyncOp;
         static bool playerStarted;
@@ -72,7 +71,7 @@ namespace UnityEngine.SceneManagement
             pendingOp = null;
             foreach (GameObject g in EngineLoop.objects.ToArray())
                 if (!g.destroyed && !g.keep && (object)g.transform.parentT == null) EngineLoop.DestroyNow(g);
-            active = new Scene(table[index].name, index);
+            active = new Scene(table[index].name);
             Console.WriteLine("[Scene] " + active.name + " loaded");
             int before = EngineLoop.Serial;
             EngineLoop.hold++;
@@ -96,7 +95,7 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             table.Clear();
-            active = new Scene(null, -1);
+            active = new Scene(null);
             pending = -1;
             pendingOp = asyncOp = null;
             sceneLoaded = null;

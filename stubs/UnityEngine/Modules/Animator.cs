@@ -12,32 +12,24 @@ namespace UnityEngine
     {
         internal string name;
         public float length { get; internal set; }
-        public float normalizedTime { get; internal set; }
-        public float speed { get; internal set; }
-        public bool loop { get { return false; } }
         public bool IsName(string n) { return name != null && (n == name || n.EndsWith("." + name)); }
-        public bool IsTag(string tag) { return false; }
     }
 
     public struct AnimatorTransitionInfo
     {
         public bool anyState { get { return false; } }
-        public float normalizedTime { get { return 0; } }
     }
 
     public class Animator : Behaviour
     {
         class Layer { public string state; public float time; public bool returns; public float weight; }
 
-        Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<string, int> ints = new Dictionary<string, int>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
         string entry;
 
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
         public string HostStateName { get { return L(0).state; } }
 
         Layer L(int i)
@@ -61,17 +53,10 @@ namespace UnityEngine
             Enter(layer, stateName, normalizedTime > 0 ? normalizedTime : 0, false);
         }
 
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            Play(stateName, layer, normalizedTime);
-        }
-
         public void SetTrigger(string name)
         {
             Enter(0, name, 0, true);
         }
-
-        public void ResetTrigger(string name) { }
 
         public void SetBool(string name, bool value)
         {
@@ -81,17 +66,13 @@ namespace UnityEngine
         }
 
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
         public void SetLayerWeight(int layer, float weight) { L(layer).weight = weight; }
         public float GetLayerWeight(int layer) { return L(layer).weight; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             Layer l = L(layer);
-            return new AnimatorStateInfo { name = l.state, length = 1f, normalizedTime = l.time, speed = speed };
+            return new AnimatorStateInfo { name = l.state, length = 1f };
         }
 
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo(); }
@@ -109,8 +90,6 @@ namespace UnityEngine
         internal override void EngineClone(Component source)
         {
             Animator a = (Animator)source;
-            floats = new Dictionary<string, float>(a.floats);
-            ints = new Dictionary<string, int>(a.ints);
             bools = new Dictionary<string, bool>(a.bools);
             layers = new Dictionary<int, Layer>();
             foreach (var kv in a.layers) layers[kv.Key] = new Layer { state = kv.Value.state, time = kv.Value.time, returns = kv.Value.returns, weight = kv.Value.weight };

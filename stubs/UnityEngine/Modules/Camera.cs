@@ -4,20 +4,13 @@ namespace UnityEngine
     public struct Ray
     {
         public Vector3 origin { get; set; }
-        public Vector3 direction { get; set; }
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; }
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
-        public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; } = Color.black;
-        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
 
         public static Camera main

@@ -1,15 +1,10 @@
 // Stand-in for Unity's colliders and rigidbodies (2D and 3D): boxes and circles in x-y; velocity moves the object each fixed step.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum ForceMode2D { Force, Impulse }
-
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds { get { Vector2 c = Shape.Center(this), h = Shape.Half(this); return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(h.x * 2, h.y * 2, 0)); } }
-        public Rigidbody attachedRigidbody { get { return Physics.BodyOf<Rigidbody>(gameObject); } }
     }
 
     public class BoxCollider : Collider
@@ -29,8 +24,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public Bounds bounds { get { Vector2 c = Shape.Center(this), h = Shape.Half(this); return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(h.x * 2, h.y * 2, 0)); } }
-        public Rigidbody2D attachedRigidbody { get { return Physics.BodyOf<Rigidbody2D>(gameObject); } }
         public bool OverlapPoint(Vector2 point) { return Shape.Contains(this, point); }
     }
 
@@ -47,21 +40,10 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
-        public float drag { get; set; }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            if (mode == ForceMode.Force) velocity += force / mass * Time.fixedDeltaTime;
-            else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
-            else velocity += force;
-        }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
+        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
 
         internal override void EngineFixedStep()
         {
@@ -72,17 +54,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
-
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            velocity += mode == ForceMode2D.Force ? force / mass * Time.fixedDeltaTime : force / mass;
-        }
-
-        public void MovePosition(Vector2 position) { transform.position = new Vector3(position.x, position.y, transform.position.z); }
 
         internal override void EngineFixedStep()
         {

@@ -18,7 +18,6 @@ namespace UnityEngine
                 Input.Reset();
                 Physics.Reset();
                 Screen.Reset();
-                Microphone.Reset();
                 EventSystem.Reset();
                 RenderTexture.active = null;
             };

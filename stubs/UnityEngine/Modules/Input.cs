@@ -6,10 +6,8 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Minus = 45, Equals = 61,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323, Mouse1, Mouse2
+        None = 0, Escape = 27, Space = 32, Minus = 45, Equals = 61,
+        A = 97, C = 99, D = 100, H = 104, N = 110, Q = 113, R = 114, S = 115, V = 118, X = 120, Z = 122
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -18,10 +16,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
-        public float deltaTime { get; set; }
     }
 
     public static class Input
@@ -29,7 +24,7 @@ namespace UnityEngine
         struct PointerEvent { public int kind; public Vector2 pos; }
 
         static readonly List<KeyCode> fed = new List<KeyCode>();
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly List<PointerEvent> queue = new List<PointerEvent>();
         static bool pointerHeld, pointerDown, pointerUp;
         static Vector2 pointer, delta;
@@ -40,19 +35,13 @@ namespace UnityEngine
         public static void HostPointerMove(float x, float y) { queue.Add(new PointerEvent { kind = 1, pos = new Vector2(x, y) }); }
         public static void HostPointerUp() { queue.Add(new PointerEvent { kind = 2 }); }
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(Parse(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
 
         static KeyCode Parse(string name)
         {
             if (name == "=") return KeyCode.Equals;
             if (name == "-") return KeyCode.Minus;
-            if (name == "space") return KeyCode.Space;
-            if (name == "escape") return KeyCode.Escape;
             return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
         }
 
@@ -60,8 +49,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && pointerDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && pointerUp; }
         public static Vector3 mousePosition { get { return new Vector3(pointer.x, pointer.y, 0); } }
-        public static bool anyKey { get { return held.Count > 0 || pointerHeld; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || pointerDown; } }
 
         public static int touchCount { get { return pointerHeld || pointerUp ? 1 : 0; } }
         public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
@@ -71,16 +58,13 @@ namespace UnityEngine
             if (index != 0 || touchCount == 0) throw new ArgumentException("Index out of bounds.");
             TouchPhase phase = pointerDown ? TouchPhase.Began : pointerUp ? TouchPhase.Ended
                 : delta != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary;
-            return new Touch { fingerId = 0, position = pointer, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Time.deltaTime };
+            return new Touch { fingerId = 0, position = pointer, phase = phase };
         }
 
         internal static void FrameStart()
         {
-            up.Clear();
-            foreach (KeyCode k in held) if (!fed.Contains(k)) up.Add(k);
-            held.Clear();
             down.Clear();
-            foreach (KeyCode k in fed) { held.Add(k); down.Add(k); }
+            down.UnionWith(fed);
             fed.Clear();
 
             Vector2 before = pointer;
@@ -118,7 +102,6 @@ namespace UnityEngine
         internal static void FrameEnd()
         {
             down.Clear();
-            up.Clear();
             pointerDown = false;
             pointerUp = false;
             delta = Vector2.zero;
@@ -126,7 +109,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            fed.Clear(); held.Clear(); down.Clear(); up.Clear(); queue.Clear();
+            fed.Clear(); down.Clear(); queue.Clear();
             pointerHeld = pointerDown = pointerUp = false;
             pointer = delta = Vector2.zero;
             pressed = null;

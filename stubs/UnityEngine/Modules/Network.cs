@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW and Android bridge (AndroidJavaClass/Object/Proxy): no network and no Android here; each call prints one line and answers plainly.
+// Stand-in for Unity's WWW and Android bridge (AndroidJavaClass/Object): no network and no Android here; each call prints one line and answers plainly.
 using System;
 using System.Collections;
 using System.Linq;
@@ -8,16 +8,11 @@ namespace UnityEngine
     public class WWW : IEnumerator, IDisposable
     {
         readonly int startFrame;
-        public string url { get; private set; }
         public bool isDone { get { return Time.frameCount > startFrame; } }
         public string error { get { return isDone ? "no network" : null; } }
-        public string text { get { return ""; } }
-        public byte[] bytes { get { return new byte[0]; } }
-        public float progress { get { return isDone ? 1 : 0; } }
 
         public WWW(string url)
         {
-            this.url = url;
             startFrame = Time.frameCount;
             Console.WriteLine("[WWW] " + url);
         }
@@ -58,21 +53,12 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
         public void CallStatic(string methodName, params object[] args) { Print(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
-        public T Get<T>(string fieldName) { return Answer<T>(fieldName, null); }
         public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName, null); }
-        public void Set<T>(string fieldName, T value) { Print(fieldName, new object[] { value }); }
-        public void SetStatic<T>(string fieldName, T value) { Print(fieldName, new object[] { value }); }
         public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className, true) { }
-    }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
     }
 }

@@ -6,73 +6,35 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         public int value { get; set; }
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-        public static int NameToLayer(string name) { return System.Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-            return m;
-        }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
-        public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
-        public float distance { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public struct ContactPoint
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-    }
-
-    public struct ContactPoint2D
-    {
-        public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
-    public class Collision2D
-    {
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public ContactPoint2D[] contacts { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
-    }
+    public class Collision2D { }
 
     public static class Physics2D
     {
@@ -81,10 +43,8 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             Collider2D c = Physics.Top<Collider2D>(origin, layerMask);
-            return c == null ? new RaycastHit2D() : new RaycastHit2D { collider = c, point = origin, normal = -direction.normalized };
+            return new RaycastHit2D { collider = c };
         }
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) { return Physics.Top<Collider2D>(point, layerMask); }
     }
 
     public static class Physics
@@ -93,17 +53,12 @@ namespace UnityEngine
         static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 
         public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
             Collider c = Top<Collider>(ray.origin, layerMask);
-            hit = new RaycastHit();
-            if (c == null) return false;
-            float z = c.transform.position.z;
-            hit = new RaycastHit { collider = c, point = new Vector3(ray.origin.x, ray.origin.y, z), normal = new Vector3(0, 0, -1), distance = Mathf.Abs(z - ray.origin.z) };
-            return true;
+            hit = new RaycastHit { collider = c };
+            return c != null;
         }
-        public static bool Raycast(Ray ray) { return Raycast(ray, out RaycastHit _); }
 
         static bool Live(Component c)
         {
@@ -127,14 +82,6 @@ namespace UnityEngine
             if (a == null) return b == null ? null : b.gameObject;
             if (b == null) return a.gameObject;
             return b.transform.position.z < a.transform.position.z ? b.gameObject : a.gameObject;
-        }
-
-        internal static T BodyOf<T>(GameObject go) where T : Component
-        {
-            foreach (T rb in EngineLoop.All<T>())
-                for (Transform t = go.transform; t != null; t = t.parent)
-                    if (rb.transform == t) return rb;
-            return null;
         }
 
         static bool HasBody(Component c, HashSet<Transform> bodies)
@@ -191,17 +138,9 @@ namespace UnityEngine
 
         static object Contact(Component self, Component other)
         {
+            if (other is Collider2D) return new Collision2D();
             Vector2 p = (Shape.Closest(other, Shape.Center(self)) + Shape.Closest(self, Shape.Center(other))) * 0.5f;
-            if (other is Collider2D o2)
-            {
-                Rigidbody2D ra = ((Collider2D)self).attachedRigidbody, rb = o2.attachedRigidbody;
-                Vector2 v = (rb != null ? rb.velocity : Vector2.zero) - (ra != null ? ra.velocity : Vector2.zero);
-                return new Collision2D { collider = o2, otherCollider = (Collider2D)self, contacts = new[] { new ContactPoint2D { point = p } }, relativeVelocity = v };
-            }
-            Collider o = (Collider)other;
-            Rigidbody sa = ((Collider)self).attachedRigidbody, sb = o.attachedRigidbody;
-            Vector3 rv = (sb != null ? sb.velocity : Vector3.zero) - (sa != null ? sa.velocity : Vector3.zero);
-            return new Collision { collider = o, contacts = new[] { new ContactPoint { point = new Vector3(p.x, p.y, other.transform.position.z) } }, relativeVelocity = rv };
+            return new Collision { collider = (Collider)other, contacts = new[] { new ContactPoint { point = new Vector3(p.x, p.y, other.transform.position.z) } } };
         }
 
         internal static void Reset() { touching.Clear(); }

@@ -3,38 +3,24 @@ namespace UnityEngine
 {
     public struct Bounds
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; }
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents { get { return size * 0.5f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a = min, b = max;
-            return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-        }
+        public Bounds(Vector3 center, Vector3 size) { this.size = size; }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
-        public Rect textureRect { get { return rect; } }
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
 
         protected internal Sprite()
         {
-            texture = new Texture2D(100, 100);
             rect = new Rect(0, 0, 100, 100);
-            pivot = new Vector2(50, 50);
         }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
         }
     }
 
@@ -51,12 +37,7 @@ namespace UnityEngine
         Material[] mats;
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool isVisible { get { return enabled; } }
         public Material[] materials { get { return mats ??= new[] { new Material { name = "Material" } }; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-        public Material material { get { return materials.Length > 0 ? materials[0] : null; } set { materials = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         internal override void EngineClone(Component source)
@@ -68,8 +49,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class SkinnedMeshRenderer : Renderer
     {
         public Transform[] bones { get; set; } = new Transform[0];
@@ -80,8 +59,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
 
         public override Bounds bounds
         {
@@ -115,12 +92,10 @@ namespace UnityEngine
     {
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 
     public class GUIText : Behaviour
     {
         public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
 
     public static class SleepTimeout
     {
@@ -17,7 +17,6 @@ namespace UnityEngine
         public static int height { get; set; } = 1280;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get { return 320; } }
 
         internal static void Reset()
         {

@@ -5,7 +5,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, BGRA32 = 14 }
+    public enum TextureFormat { ARGB32 = 5, BGRA32 = 14 }
 
     public class Texture : Object
     {
@@ -17,18 +17,16 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
-        public int depth { get; private set; }
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
     }
 
     public class Texture2D : Texture
     {
         Color[] pixels;
-        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
 
         protected internal Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         Color[] Px
         {
@@ -44,20 +42,6 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) Px[y * width + x] = color; }
         public Color[] GetPixels() { return (Color[])Px.Clone(); }
         public void SetPixels(Color[] colors) { Array.Copy(colors, Px, Math.Min(colors.Length, Px.Length)); }
-
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            Color[] c = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++) c[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return c;
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
 
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
         public void Compress(bool highQuality) { }

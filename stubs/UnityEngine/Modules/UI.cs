@@ -11,7 +11,6 @@ namespace UnityEngine.UI
 
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
-        public Material material { get; set; }
         public CanvasRenderer canvasRenderer { get { return cr; } }
 
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
@@ -40,7 +39,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -50,7 +48,6 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get { return overrideS != null ? overrideS : sprite; } set { overrideS = value; } }
         public float fillAmount { get; set; } = 1f;
         public bool preserveAspect { get; set; }
-        public void SetNativeSize() { }
     }
 
     public class Selectable : Behaviour
@@ -84,8 +81,6 @@ namespace UnityEngine.UI
             get { return on; }
             set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
         }
-
-        public void SetIsOnWithoutNotify(bool value) { on = value; }
 
         internal override void EngineClone(Component source)
         {
@@ -125,9 +120,6 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : Behaviour
     {
         public RectOffset padding { get; set; } = new RectOffset();
-        public float spacing { get; set; }
-        public bool childForceExpandWidth { get; set; } = true;
-        public bool childForceExpandHeight { get; set; } = true;
 
         internal override void EngineClone(Component source)
         {
