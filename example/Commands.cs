@@ -35,7 +35,7 @@ public static class Commands
                 case "frames": EngineHost.Frames(int.Parse(w[1])); break;
                 case "wait": EngineHost.Seconds(float.Parse(w[1], inv)); break;
                 case "press": Press(w[1], w.Length > 2 ? w[2] : null); EngineHost.Frame(); break;
-                case "select": Selected(w[1]); EngineHost.Frame(); break;
+                case "select": Selected(string.Join(" ", w.Skip(1))); EngineHost.Frame(); break;
                 case "key": Input.HostKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); EngineHost.Frame(); break;
                 case "down": Input.HostPointerDown(F(w[1]), F(w[2])); EngineHost.Frame(); break;
                 case "move": Input.HostPointerMove(F(w[1]), F(w[2])); EngineHost.Frame(); break;
@@ -81,7 +81,7 @@ public static class Commands
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        Type type = typeof(Scenes).Assembly.GetType(typeName) ?? typeof(LivingRoom).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+        Type type = typeof(LivingRoom).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
         Component component = type == null ? null : (Component)EngineHost.FindActive(type);
         if (component == null)
         {

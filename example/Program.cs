@@ -13,7 +13,7 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene(0);
         EngineHost.Frame();
-        TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+        using TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
         string line;
         while ((line = input.ReadLine()) != null)
         {

@@ -35,18 +35,14 @@ public static partial class Scenes
         button.size = new Vector2(80, 80);
         MiniGame1GUIManager gui = Make<MiniGame1GUIManager>("GUIManager");
         gui.player = sub;
-        MgPanels(gui, "menuPanel", "pausePanel", "missionsPanel", "shopPanel", "howToUsePanel", "infoPanel", "confirmationPanel", "exitPanel");
+        Panels(gui, "menuPanel", "pausePanel", "missionsPanel", "shopPanel", "howToUsePanel", "infoPanel", "confirmationPanel", "exitPanel");
         gui.shopPrices = new[] { "100", "150", "200", "250", "500" };
         gui.shopItemsPrices = MgMany<Text>(gui, "shopItemsPrice", 5);
         gui.shopItemsAmmount = MgMany<Text>(gui, "shopItemsAmmount", 4);
         gui.playerShopButtons = MgMany<Image>(gui, "playerShopButton", 2);
         gui.powerupIcons = new List<GameObject>();
         foreach (string icon in new[] { "SpeedIcon", "ShieldIcon", "SonicIcon", "ReviveIcon" })
-        {
-            GameObject go = new GameObject(icon);
-            go.SetActive(false);
-            gui.powerupIcons.Add(go);
-        }
+            gui.powerupIcons.Add(Hidden(icon));
         gui.buttonSprites = new[] { Resources.Load<Sprite>("MiniGame1/Locked"), Resources.Load<Sprite>("MiniGame1/Owned"), Resources.Load<Sprite>("MiniGame1/InUse") };
         gui.reviveCountdown = 5f;
     }
@@ -59,7 +55,7 @@ public static partial class Scenes
         Make<MiniGame2GameManager>("GameManager");
         Make<MiniGame2Player>("Player").transform.position = new Vector3(640, 360, 0);
         MiniGame2UIManager ui = Make<MiniGame2UIManager>("UIManager");
-        MgPanels(ui, "instructionsPanel", "highScorePanel", "gamePlayUIPanel", "gamePlayPanel", "gameOverPanel", "quitPanel", "pausePanel", "exitPanel");
+        Panels(ui, "instructionsPanel", "highScorePanel", "gamePlayUIPanel", "gamePlayPanel", "gameOverPanel", "quitPanel", "pausePanel", "exitPanel");
     }
 
     /// <summary>Mini-game 3: a 12x23 grid of 40-unit cells, the round (GameScene) under the hidden gamePlayPanel, box prefabs and named shape sprites.</summary>
@@ -68,7 +64,7 @@ public static partial class Scenes
         CameraAndEvents();
         MiniGame3UIManager ui = Make<MiniGame3UIManager>("UIManager");
         ui.gameObject.AddComponent<AudioSource>();
-        MgPanels(ui, "gamePlayUIPanel", "gameOverPanel", "gamePlayPanel", "pausePanel", "quitPanel", "exitPanel");
+        Panels(ui, "gamePlayUIPanel", "gameOverPanel", "gamePlayPanel", "pausePanel", "quitPanel", "exitPanel");
         MiniGame3GameScene game = Make<MiniGame3GameScene>("GameScene", ui.gamePlayPanel);
         game.gameObject.AddComponent<AudioSource>();
         game.transform.localPosition = new Vector3(360, 640, 0);
@@ -90,18 +86,6 @@ public static partial class Scenes
             }
             game.colorBoxes[i] = box;
             game.spriteShapes[i] = Resources.Load<Sprite>("MiniGame3/" + shapes[i]);
-        }
-    }
-
-    /// <summary>Hidden panels under the owner, set into its GameObject fields of these names.</summary>
-    static void MgPanels(Component owner, params string[] fields)
-    {
-        foreach (string field in fields)
-        {
-            GameObject panel = new GameObject(field);
-            panel.transform.SetParent(owner.transform, false);
-            panel.SetActive(false);
-            owner.GetType().GetField(field).SetValue(owner, panel);
         }
     }
 

@@ -9,14 +9,8 @@ public static partial class Scenes
     {
         CameraAndEvents();
         MiniGame4UIManager ui = Make<MiniGame4UIManager>("MiniGame4UIManager");
-        ui.mainPanel = Panel("mainPanel", ui, true);
-        ui.selectModePanel = Panel("selectModePanel", ui, false);
-        ui.gamePlayUIPanel = Panel("gamePlayUIPanel", ui, false);
-        ui.gamePlay = Panel("gamePlay", ui, false);
-        ui.gameWonPanel = Panel("gameWonPanel", ui, false);
-        ui.exitPanel = Panel("exitPanel", ui, false);
-        ui.quitPanel = Panel("quitPanel", ui, false);
-        ui.infoPanel = Panel("infoPanel", ui, false);
+        Panels(ui, "mainPanel", "selectModePanel", "gamePlayUIPanel", "gamePlay", "gameWonPanel", "exitPanel", "quitPanel", "infoPanel");
+        ui.mainPanel.SetActive(true);
         Make<MiniGame4SoundManager>("MiniGame4SoundManager");
         MiniGame4GameManager game = Make<MiniGame4GameManager>("MiniGame4GameManager");
         game.SquareLayer = new GameObject("SquareLayer");
@@ -33,16 +27,8 @@ public static partial class Scenes
     {
         CameraAndEvents();
         MiniGame5UIManager ui = Make<MiniGame5UIManager>("MiniGame5UIManager");
-        ui.mainPanel = Panel("mainPanel", ui, true);
-        ui.instructionsPanel = Panel("instructionsPanel", ui, false);
-        ui.selectModePanel = Panel("selectModePanel", ui, false);
-        ui.aiChoseDifficultyPanel = Panel("aiChoseDifficultyPanel", ui, false);
-        ui.gamePlayUIPanel = Panel("gamePlayUIPanel", ui, false);
-        ui.gameOverPanel = Panel("gameOverPanel", ui, false);
-        ui.quitPanel = Panel("quitPanel", ui, false);
-        ui.exitPanel = Panel("exitPanel", ui, false);
-        ui.pausePanel = Panel("pausePanel", ui, false);
-        ui.gamePlay = Panel("gamePlay", ui, false);
+        Panels(ui, "mainPanel", "instructionsPanel", "selectModePanel", "aiChoseDifficultyPanel", "gamePlayUIPanel", "gameOverPanel", "quitPanel", "exitPanel", "pausePanel", "gamePlay");
+        ui.mainPanel.SetActive(true);
         Make<MiniGame5SoundManager>("MiniGame5SoundManager").gameObject.AddComponent<AudioSource>();
         MiniGame5GameManager game = Make<MiniGame5GameManager>("MiniGame5GameManager");
         game.bottomPaddle = Paddle("BottomPaddle", -3.5f, MiniGame5PlayerController.PaddlePosition.bottom);
@@ -93,7 +79,7 @@ public static partial class Scenes
         game.piecePositioner.AddComponent<BoxCollider2D>();
         PuzzleUIManager ui = Make<PuzzleUIManager>("PuzzleUIManager");
         ui.puzzleGameManager = game;
-        ui.panelInGameUI = Panel("panelInGameUI", ui, false);
+        Panels(ui, "panelInGameUI");
         int[] pieces = { 4, 4, 6, 6, 8, 8, 16, 16, 20, 20, 25, 25, 30, 30, 36, 36 };
         ui.Puzzle = new GameObject[16];
         ui.imagePuzzles = new Image[16];
@@ -158,19 +144,7 @@ public static partial class Scenes
         slider.maxValue = 50;
         slider.onValueChanged.AddListener(painter.SetBrushSize);
         ui.brushSizeSlider = slider.gameObject;
-        ui.eyedropper = Panel("eyedropper", ui, false);
-        ui.brushSizePanel = Panel("brushSizePanel", ui, false);
-        ui.exitDialog = Panel("exitDialog", ui, false);
-        ui.colorPicker = Panel("colorPicker", ui, false);
-    }
-
-    /// <summary>A panel object under a component's object, shown or hidden at the start.</summary>
-    static GameObject Panel(string name, Component owner, bool active)
-    {
-        GameObject panel = new GameObject(name);
-        panel.transform.SetParent(owner.transform, false);
-        panel.SetActive(active);
-        return panel;
+        Panels(ui, "eyedropper", "brushSizePanel", "exitDialog", "colorPicker");
     }
 
     /// <summary>A prefab stand-in: kept under an inactive holder, so only its clones live.</summary>
@@ -181,13 +155,6 @@ public static partial class Scenes
         GameObject go = new GameObject(name);
         go.transform.SetParent(holder.transform, false);
         return go;
-    }
-
-    static Sprite Blank(float pixelsPerUnit, string name = "Blank")
-    {
-        Texture2D texture = new Texture2D(100, 100);
-        texture.name = name;
-        return Sprite.Create(texture, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f), pixelsPerUnit);
     }
 
     /// <summary>Host's part of the UI: lays a cloned list item out by its index in its parent (3 a row)

@@ -40,20 +40,10 @@ public static partial class Scenes
         {
             room.prizes[i] = Make<Prize>("Prize" + i, room.wheelToRotate);
             room.prizes[i].reward = wheel[i];
-            Sprite sprite = Sprite.Create(null, new Rect(0, 0, 100, 100), Vector2.zero);
-            sprite.name = wheel[i].ToString();
-            room.prizes[i].gameObject.AddComponent<SpriteRenderer>().sprite = sprite;
+            room.prizes[i].gameObject.AddComponent<SpriteRenderer>().sprite = Blank(100, wheel[i].ToString());
         }
         Make<Animator>("AdvertisementPanel").gameObject.AddComponent<AdvertisementPanel>();
         Make<VoiceRecording>("VoiceRecording");
-    }
-
-    static GameObject Hidden(string name, GameObject parent = null)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent == null ? null : parent.transform, false);
-        go.SetActive(false);
-        return go;
     }
 
     /// <summary>The debug scene: Test (which moves on to the living room) and Screenshot; the helpers and decorations
@@ -80,7 +70,7 @@ public static partial class Scenes
         label.text = "50%";
         label.gameObject.AddComponent<TextColor>();
         SpriteRenderer background = Make<SpriteRenderer>("StretchImage", helpers);
-        background.sprite = Sprite.Create(null, new Rect(0, 0, 100, 100), Vector2.zero);
+        background.sprite = Blank(100);
         background.gameObject.AddComponent<StretchImage>();
         Make<HorizontalLayoutGroup>("LayoutFixer", helpers).gameObject.AddComponent<LayoutFixer>();
         Make<FingerMove>("FingerMove", helpers);

@@ -104,8 +104,7 @@ public static partial class Scenes
         tour.head = pet.transform.Find("Head").gameObject;
         tour.leftCheek = pet.transform.Find("LeftCheek").gameObject;
         tour.leftCheek.SetActive(false);
-        tour.fingerPointer = new GameObject("fingerPointer");
-        tour.fingerPointer.SetActive(false);
+        tour.fingerPointer = Hidden("fingerPointer");
     }
 
     /// <summary>The levels list: the rewards panel (hidden) with three reward slots of a text and an image.</summary>
@@ -113,7 +112,7 @@ public static partial class Scenes
     {
         CameraAndEvents();
         LevelsRoom room = Make<LevelsRoom>("LevelsRoom");
-        room.panelLevelRewards = new GameObject("panelLevelRewards");
+        room.panelLevelRewards = Hidden("panelLevelRewards");
         room.textUnlockedItem = new Text[3];
         room.imageUnlockedItem = new Image[3];
         for (int i = 0; i < 3; i++)
@@ -123,7 +122,6 @@ public static partial class Scenes
             room.textUnlockedItem[i] = Make<Text>("RewardText" + i, slot);
             room.imageUnlockedItem[i] = Make<Image>("RewardImage" + i, slot);
         }
-        room.panelLevelRewards.SetActive(false);
         // Named apart from the ad manager's imageFade, which lives across scenes.
         room.imageFade = new GameObject("LevelsImageFade");
     }
@@ -132,12 +130,7 @@ public static partial class Scenes
     static void Wardrobe()
     {
         CameraAndEvents();
-        Character pet = Pet(Constants.IDLE);
-        WardrobeUtils wardrobe = Make<WardrobeUtils>("WardrobeUtils");
-        foreach (string category in new[] { "Costumes", "Outfit", "Hats", "Hair", "Glasses", "Footwear", "Wings" })
-            new GameObject(category).transform.SetParent(pet.transform, false);
-        // Wings prefabs go under head and are removed from "Wings": one object.
-        wardrobe.head = pet.transform.Find("Wings").gameObject;
+        Clothes(Pet(Constants.IDLE));
         // Hats put back the long pink hair, whose prefab carries the Equipmentizer that fits it to the body.
         GameObject hair = Resources.Load<GameObject>("Clothes/Hair/Long Pink Hair");
         if (hair.GetComponent<Equipmentizer>() == null)

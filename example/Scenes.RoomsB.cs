@@ -7,8 +7,7 @@ public static partial class Scenes
     static void BathRoom()
     {
         Hud();
-        Character pet = Pet(Constants.IDLE);
-        BathClothes(pet.gameObject);
+        Clothes(Pet(Constants.IDLE));
         BathRoom bath = Make<BathRoom>("BathRoom");
         bath.bathroomFurniture = new[] { new GameObject("Cabinet") };
         bath.shower = Make<UnityEngine.UI.Image>("shower").gameObject;
@@ -38,15 +37,6 @@ public static partial class Scenes
         head.gameObject.AddComponent<AudioSource>();
         head.gameObject.AddComponent<ShowerTouchFollower>();
         Make<Tutorial>("Tutorial");
-    }
-
-    /// <summary>The wardrobe's category objects on the pet (Wings among them) and WardrobeUtils, which dresses it.</summary>
-    static void BathClothes(GameObject pet)
-    {
-        foreach (string category in new[] { "Costumes", "Outfit", "Hats", "Hair", "Glasses", "Footwear", "Wings" })
-            new GameObject(category).transform.SetParent(pet.transform, false);
-        // Wings prefabs go under head and the shower hides the children of "Wings": one object.
-        Make<WardrobeUtils>("WardrobeUtils").head = pet.transform.Find("Wings").gameObject;
     }
 
     static void ToiletRoom()

@@ -60,6 +60,30 @@ public static partial class Scenes
         return go.AddComponent<T>();
     }
 
+    /// <summary>An inactive object, optionally under a parent.</summary>
+    static GameObject Hidden(string name, GameObject parent = null)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent == null ? null : parent.transform, false);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>Hidden panels under the owner, set into its GameObject fields of these names.</summary>
+    static void Panels(Component owner, params string[] fields)
+    {
+        foreach (string field in fields)
+            owner.GetType().GetField(field).SetValue(owner, Hidden(field, owner.gameObject));
+    }
+
+    /// <summary>A blank 100 x 100 px sprite, named by its texture.</summary>
+    static Sprite Blank(float pixelsPerUnit, string name = "Blank")
+    {
+        Texture2D texture = new Texture2D(100, 100);
+        texture.name = name;
+        return Sprite.Create(texture, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f), pixelsPerUnit);
+    }
+
     /// <summary>The camera tagged MainCamera and the UI's EventSystem that every scene has.</summary>
     public static void CameraAndEvents()
     {
@@ -100,6 +124,15 @@ public static partial class Scenes
         Hit(pet, "LeftFoot", 280, 320);
         Hit(pet, "RightFoot", 440, 320);
         return character;
+    }
+
+    /// <summary>The wardrobe's category objects on the pet and WardrobeUtils, which dresses it.</summary>
+    static void Clothes(Character pet)
+    {
+        foreach (string category in new[] { "Costumes", "Outfit", "Hats", "Hair", "Glasses", "Footwear", "Wings" })
+            new GameObject(category).transform.SetParent(pet.transform, false);
+        // Wings prefabs go under head; the wardrobe empties and the shower hides the object named "Wings": one object.
+        Make<WardrobeUtils>("WardrobeUtils").head = pet.transform.Find("Wings").gameObject;
     }
 
     static void Hit(GameObject pet, string name, float x, float y)

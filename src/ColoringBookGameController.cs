@@ -37,12 +37,6 @@ public class ColoringBookGameController : MonoBehaviour
         SetEyedropper(!eyedropper);
     }
 
-    public void OnButton_Fill()
-    {
-        SetBrush(false);
-        SetEyedropper(false);
-    }
-
     public void OnButton_Color(int index)
     {
         painter.color = colors[index];

@@ -35,9 +35,7 @@ public class FoodUtils : MonoBehaviour
     /// </summary>
     void ShowStock(GameObject foodSlot, int count)
     {
-        Text textCount = foodSlot.GetComponentInChildren<Text>();
-        if (textCount != null)
-            textCount.text = count.ToString();
+        foodSlot.GetComponentInChildren<Text>().text = count.ToString();
 
         if (count == 0)
             foodSlot.SetActive(false);

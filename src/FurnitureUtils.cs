@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Furniture upgrade window of a room: opens and closes it, and buys or places the decoration
-/// picked in it. Decorations are indices into the furniture catalogue.
+/// Furniture upgrade window of a room: opens and closes it, and buys the decoration picked in it.
+/// Decorations are indices into the furniture catalogue.
 /// </summary>
 public class FurnitureUtils : MonoBehaviour
 {
@@ -36,14 +36,14 @@ public class FurnitureUtils : MonoBehaviour
     }
 
     /// <summary>
-    /// Places the picked decoration, paying its price first if it is not owned yet.
+    /// Buys the picked decoration, unless it is owned already.
     /// </summary>
     public void OnButton_Buy()
     {
         if (selectedItem == null)
             return;
 
-        if (PlayerPrefs.GetInt(Constants.XP_LEVEL) / 100 < selectedItem.requiredLevelToUnlock)
+        if (XpLevel.instance.GetXpLevel() < selectedItem.requiredLevelToUnlock)
         {
             UIButtonHandler.instance.ShowItemPurchasePanel("", false, "Reach Level " + selectedItem.requiredLevelToUnlock);
             return;
@@ -53,7 +53,6 @@ public class FurnitureUtils : MonoBehaviour
         if (PlayerPrefs.GetInt(ownedKey) == 1 || Wallet.instance.DecreaseCoins(selectedItem.price))
         {
             PlayerPrefs.SetInt(ownedKey, 1);
-            PlayerPrefs.SetString("Furniture_" + selectedItem.sceneName + "_" + selectedItem.objectParentName, selectedItem.itemName);
         }
         else
         {

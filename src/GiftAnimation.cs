@@ -25,11 +25,6 @@ public class GiftAnimation : MonoBehaviour
             StartCoroutine(Idle());
     }
 
-    void OnEnable()
-    {
-        Start();
-    }
-
     public void RestartAll()
     {
         Start();

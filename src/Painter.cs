@@ -44,7 +44,7 @@ public class Painter : MonoBehaviour
 
     public void PickColor(Vector2 pixel)
     {
-        color = texture.GetPixels()[Mathf.FloorToInt(pixel.x) + Mathf.FloorToInt(pixel.y) * texture.width];
+        color = texture.GetPixel(Mathf.FloorToInt(pixel.x), Mathf.FloorToInt(pixel.y));
     }
 
     // Paints discs of the brush size along the stroke from one pixel point to the next.

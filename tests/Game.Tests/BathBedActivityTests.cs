@@ -6,7 +6,6 @@ using Xunit;
 public class BathBedActivityTests : Play
 {
     static float Energy(string key) => PlayerPrefs.GetFloat(key);
-    static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
     static string Message => Find<Text>("textPurchaseItem").text;
 
     void Room(string scene)

@@ -1,5 +1,4 @@
 // Jobs 41-44: the debug scene's Test and Screenshot, notification and connectivity, decorations and helpers.
-using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -9,23 +8,10 @@ using Xunit;
 
 public class DebugTests : Play
 {
-    static bool Active(string name) => EngineHost.Find(name).activeInHierarchy;
-    static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
-
     void Open()
     {
         Start("Debug");
         Run("wait 1");
-    }
-
-    static string Printed(Action action)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
     }
 
     [Fact]
@@ -40,7 +26,7 @@ public class DebugTests : Play
         PlayerPrefs.SetFloat(Constants.GYMROOM_ENERGY, 50);
         Run("key A");
         Assert.Equal(0, PlayerPrefs.GetFloat(Constants.GYMROOM_ENERGY));
-        string vibration = Printed(() => Run("key V", "key C"));
+        string vibration = Output("key V", "key C");
         Assert.Contains("vibrate(", vibration);
         Assert.Contains("cancel()", vibration);
         Run("key D", "key Space");
@@ -76,10 +62,10 @@ public class DebugTests : Play
     public void Notification_CallsAndroid_AndConnectivityRetries()
     {
         Open();
-        string log = Printed(() => Run("wait 8"));
+        string log = Output("wait 8");
         Assert.Contains("Internet is False", log);
         Assert.Contains("Started Coroutine and waiting", log.Substring(log.IndexOf("Internet is False")));
-        Assert.Contains("AlarmReceiver.setNotification(1, Hungry, FeedMe, 30)", Printed(() => Run("press NotificationManager.SetNotification 1 Hungry FeedMe 30")));
+        Assert.Contains("AlarmReceiver.setNotification(1, Hungry, FeedMe, 30)", Output("press NotificationManager.SetNotification 1 Hungry FeedMe 30"));
     }
 
     [Fact]

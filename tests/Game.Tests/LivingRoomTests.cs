@@ -8,9 +8,7 @@ public class LivingRoomTests : Play
 {
     static string Text(string name) => Find<Text>(name).text;
     static string State => Find<Animator>("Character").HostStateName;
-    static bool Active(string name) => EngineHost.Find(name).activeInHierarchy;
     static float Energy => PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY);
-    static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
     static AudioSource Music => Find<AudioSource>("Managers");
 
     void Room()

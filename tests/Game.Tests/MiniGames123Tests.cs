@@ -1,6 +1,5 @@
 // Jobs 30-33, 39, 40 (mini-games menu, mini-games 1-3, their interstitials, RateMe) and the mini-games' score rules.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,20 +8,7 @@ public class MiniGames123Tests : Play
 {
     const string Gui = "press MiniGame1GUIManager.", Mg2 = "press MiniGame2UIManager.", Mg3 = "press MiniGame3GameScene.";
 
-    /// <summary>Runs the commands and returns what they printed.</summary>
-    static string Output(params string[] lines)
-    {
-        TextWriter old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { Run(lines); }
-        finally { Console.SetOut(old); }
-        return log.ToString();
-    }
-
     static float Energy => PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY);
-    static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
-    static bool Active(string name) => EngineHost.Find(name).activeInHierarchy;
 
     /// <summary>Mini-game 1 from Play: the first touch arms the input, then each cycle holds 1.5 s (up) and lets go 1.5 s (down).</summary>
     static void Mg1Run(int cycles)
@@ -90,19 +76,20 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job33_MiniGame3ClearsARowScoresAndPaysAtGameOver()
+    public void Job33_MiniGame3ClearsTwoRowsScoresAndPaysAtGameOver()
     {
         Start(Constants.MINI_GAME_3);
-        UnityEngine.Random.InitState(47); // the first three pieces are I pieces
+        UnityEngine.Random.InitState(56502); // I, I, I, I, O, O
         Run("frames 2", "press MiniGame3UIManager.OnButton_Play");
-        DropPieces(-3, 1, 5);
+        DropPieces(-3, 1, -3, 1, 4, 6);
         Run("wait 1");
-        Assert.Equal(10, MiniGame3GameScene.instance.currentScore);
-        Assert.Equal(1, MiniGame3GameScene.instance.linesDeleted);
+        // Level x 10 x rows cleared at once.
+        Assert.Equal(20, MiniGame3GameScene.instance.currentScore);
+        Assert.Equal(2, MiniGame3GameScene.instance.linesDeleted);
         for (int i = 0; i < 20 && !Active("gameOverPanel"); i++)
             Run(Mg3 + "OnButtonDown_PointerDown", "wait 1");
         Assert.True(Active("gameOverPanel"));
-        Assert.Equal("10", Find<UnityEngine.UI.Text>("highScoreText").text);
+        Assert.Equal("20", Find<UnityEngine.UI.Text>("highScoreText").text);
         Assert.Equal(30f, Energy);
         Assert.Equal(5, Xp);
     }
@@ -155,19 +142,6 @@ public class MiniGames123Tests : Play
         Assert.Equal("1", Find<UnityEngine.UI.Text>("gameoverScoreText").text);
         Assert.Equal("5", Find<UnityEngine.UI.Text>("gameOverHighScoreText").text);
         Assert.Equal(5, PlayerPrefs.GetInt(MiniGame2Constants.HIGH_SCORE));
-    }
-
-    // Rule: mini-game 3 scores level x 10 x rows cleared at once.
-    [Fact]
-    public void MiniGame3TwoRowsAtOnceScoreTwenty()
-    {
-        Start(Constants.MINI_GAME_3);
-        UnityEngine.Random.InitState(56502); // I, I, I, I, O, O
-        Run("frames 2", "press MiniGame3UIManager.OnButton_Play");
-        DropPieces(-3, 1, -3, 1, 4, 6);
-        Run("wait 1");
-        Assert.Equal(20, MiniGame3GameScene.instance.currentScore);
-        Assert.Equal(2, MiniGame3GameScene.instance.linesDeleted);
     }
 
     // Rule: mini-game 1's interstitial shows on every 2nd (Heyzap) and 4th (AdMob) retry, then the count starts again.

@@ -47,7 +47,7 @@ public class MiniGames45PuzzleColoringTests : Play
         Assert.True(EngineHost.Find("gameWonPanel").activeSelf);
         Assert.True(score >= 1000);
         Assert.Equal(score / 180, Coins);
-        Assert.Equal(5, PlayerPrefs.GetInt(Constants.XP_LEVEL));
+        Assert.Equal(5, Xp);
         Assert.Equal(30f, PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY));
         Assert.Equal(score, PlayerPrefs.GetInt("MiniGame4HighScoreForEASY"));
     }
@@ -66,34 +66,38 @@ public class MiniGames45PuzzleColoringTests : Play
         Assert.Equal("Player Won", Find<Text>("gameOverText").text);
         Assert.Equal("5", Find<Text>("player2Score").text);
         Assert.Equal(4, Coins);
-        Assert.Equal(5, PlayerPrefs.GetInt(Constants.XP_LEVEL));
+        Assert.Equal(5, Xp);
     }
 
     [Fact]
-    public void Puzzle_SolvingTheFirst_PaysAndUnlocksTheSecond()
+    public void Puzzle_SolvingTheFirst_PaysOnceAndUnlocksOnlyTheSecond()
     {
         Start(Constants.PUZZLE);
         Run("frames 1");
         Assert.False(Find<Button>("PuzzleButton1").interactable);
         SolvePuzzle(0, 2, 2);
+        Run("wait 2");
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.PUZZLE_SOLVED + "0"));
         Assert.True(Find<Button>("PuzzleButton1").interactable);
         Assert.False(EngineHost.Find("Lock1").activeSelf);
+        Assert.False(Find<Button>("PuzzleButton2").interactable);
         Assert.Equal(2, Coins);
         Assert.Equal(8f, PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY));
         Run("press PuzzleUIManager.OnButton_ClosePuzzle", "wait 1");
         Assert.Equal(Constants.LIVINGROOM, Scene);
     }
 
+    // Job 37 with its rule: pictures 1..level+5 open; at level 1 picture 7 stays locked and picture 6 opens the painting.
     [Fact]
-    public void ColoringBookSelect_TapUnlockedPicture_OpensPainting()
+    public void ColoringBookSelect_LevelOne_PictureSixOpensPaintingSevenLocked()
     {
+        PlayerPrefs.SetInt(Constants.XP_LEVEL, 100);
         Start(Persistent.SELECT_SCENE_NAME);
-        Run("frames 1", "tap 560 680", "frames 1");
+        Run("frames 1", "tap 160 360", "frames 1");
         Assert.Equal(Persistent.SELECT_SCENE_NAME, Scene);
-        Run("tap 360 1000", "frames 1");
+        Run("tap 560 680", "frames 1");
         Assert.Equal(Persistent.PAINT_SCENE_NAME, Scene);
-        Assert.Equal(2, Persistent.selectedImage);
+        Assert.Equal(6, Persistent.selectedImage);
     }
 
     [Fact]
@@ -158,21 +162,6 @@ public class MiniGames45PuzzleColoringTests : Play
         Assert.Equal(2, Coins);
     }
 
-    // Rule: solving puzzle n unlocks only n+1, and pays once.
-    [Fact]
-    public void Puzzle_Solving_UnlocksOnlyTheNextAndPaysOnce()
-    {
-        PlayerPrefs.SetInt(Constants.PUZZLE_UNLOCKED + "2", 1);
-        Start(Constants.PUZZLE);
-        Run("frames 1");
-        SolvePuzzle(2, 2, 3);
-        Run("wait 2");
-        Assert.True(Find<Button>("PuzzleButton3").interactable);
-        Assert.False(Find<Button>("PuzzleButton4").interactable);
-        Assert.Equal(3, Coins);
-        Assert.Equal(12f, PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY));
-    }
-
     // Rule: the puzzle pays coins only below 95 living-room energy, but still unlocks.
     [Fact]
     public void Puzzle_AtHighEnergy_UnlocksWithoutCoins()
@@ -183,18 +172,5 @@ public class MiniGames45PuzzleColoringTests : Play
         SolvePuzzle(0, 2, 2);
         Assert.Equal(0, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.PUZZLE_UNLOCKED + "1"));
-    }
-
-    // Rule: the colouring book opens pictures 1..level+5; level 1 opens picture 6 but not 7.
-    [Fact]
-    public void ColoringBook_LevelOne_OpensPictureSixNotSeven()
-    {
-        PlayerPrefs.SetInt(Constants.XP_LEVEL, 100);
-        Start(Persistent.SELECT_SCENE_NAME);
-        Run("frames 1", "tap 160 360", "frames 1");
-        Assert.Equal(Persistent.SELECT_SCENE_NAME, Scene);
-        Run("tap 560 680", "frames 1");
-        Assert.Equal(Persistent.PAINT_SCENE_NAME, Scene);
-        Assert.Equal(6, Persistent.selectedImage);
     }
 }

@@ -1,5 +1,6 @@
 // Runs the game as the start joins it: a fresh engine, the start's scene table and its commands.
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -34,7 +35,20 @@ public abstract class Play : IDisposable
 
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static int Coins => PlayerPrefs.GetInt(Constants.COINS);
+    protected static int Xp => PlayerPrefs.GetInt(Constants.XP_LEVEL);
+    protected static bool Active(string name) => EngineHost.Find(name).activeInHierarchy;
     protected static T Find<T>(string name) where T : Component => EngineHost.Find(name).GetComponent<T>();
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    protected static string Output(params string[] lines)
+    {
+        TextWriter old = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { Run(lines); }
+        finally { Console.SetOut(old); }
+        return log.ToString();
+    }
 
     public void Dispose()
     {

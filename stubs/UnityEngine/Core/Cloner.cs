@@ -61,7 +61,6 @@ namespace UnityEngine
             var g = new GameObject(src.name) { activeFlag = src.activeFlag, tag = src.tag, layer = src.layer, lenient = src.lenient };
             Transform st = src.transform, t = st is RectTransform ? g.transform.MakeRect() : g.transform;
             t.lp = st.lp; t.lr = st.lr; t.ls = st.ls;
-            if (st is RectTransform) CopyFields(st, t, map, false);
             map[src] = g;
             map[st] = t;
             if ((object)parent != null) { t.parentT = parent; parent.kids.Add(t); }
@@ -81,7 +80,7 @@ namespace UnityEngine
         {
             for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
             {
-                if (t == typeof(Component) || t == typeof(MonoBehaviour) || t == typeof(Object) || t == typeof(Transform)) continue;
+                if (t == typeof(Component) || t == typeof(MonoBehaviour) || t == typeof(Object)) continue;
                 bool everything = all || t.Assembly == engine;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {

@@ -31,8 +31,8 @@ namespace UnityEngine
     }
     public sealed class WaitForSecondsRealtime : CustomYieldInstruction
     {
+        readonly float waitTime;
         float until = -1f;
-        public float waitTime { get; set; }
         public WaitForSecondsRealtime(float time) { waitTime = time; }
         public override bool keepWaiting
         {

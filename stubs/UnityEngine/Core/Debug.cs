@@ -16,8 +16,7 @@ namespace UnityEngine
         public static string productName { get { return "Virtual Pet"; } }
         public static string companyName { get { return "Pet Games"; } }
         public static string identifier { get { return "com.petgames.virtualpet"; } }
-        public static string persistentDataPath { get { return Path.Combine(Path.GetTempPath(), "virtualpet"); } }
-        public static string dataPath { get { return Path.Combine(persistentDataPath, "Assets"); } }
+        public static string dataPath { get { return Path.Combine(Path.GetTempPath(), "virtualpet", "Assets"); } }
 
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
         public static void Quit()

@@ -74,33 +74,32 @@ namespace UnityEngine
             foreach (Component c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return lenient && Blankable(type) ? AddComponent(type) : null;
         }
-        public T[] GetComponents<T>() { return Collect<T>(false, false, true); }
+        public T[] GetComponents<T>() { return Collect<T>(false, true); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            T[] found = Collect<T>(true, includeInactive, false);
+            T[] found = Collect<T>(true, false);
             if (found.Length > 0) return found[0];
             return lenient && Blankable(typeof(T)) ? (T)(object)AddComponent(typeof(T)) : default(T);
         }
-        public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, true); }
+        public T[] GetComponentsInChildren<T>() { return Collect<T>(true, true); }
 
-        T[] Collect<T>(bool deep, bool includeInactive, bool all)
+        T[] Collect<T>(bool deep, bool all)
         {
             var list = new List<T>();
-            if (deep && !includeInactive && !ActiveInTree(false)) return list.ToArray();
-            CollectInto(list, deep, includeInactive, all);
+            if (deep && !ActiveInTree(false)) return list.ToArray();
+            CollectInto(list, deep, all);
             return list.ToArray();
         }
-        void CollectInto<T>(List<T> list, bool deep, bool includeInactive, bool all)
+        void CollectInto<T>(List<T> list, bool deep, bool all)
         {
             foreach (Component c in comps)
                 if (c is T r && !c.destroyed) { list.Add(r); if (!all) return; }
             if (!deep) return;
             foreach (Transform k in transform.kids)
             {
-                if (!includeInactive && !k.go.activeFlag) continue;
-                k.go.CollectInto(list, true, includeInactive, all);
+                if (!k.go.activeFlag) continue;
+                k.go.CollectInto(list, true, all);
                 if (!all && list.Count > 0) return;
             }
         }
@@ -118,13 +117,10 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
+        public static GameObject FindGameObjectWithTag(string tag)
         {
-            var list = new List<GameObject>();
-            foreach (GameObject g in EngineLoop.objects) if (!g.destroyed && g.tagValue == tag && g.activeInHierarchy) list.Add(g);
-            return list.ToArray();
+            foreach (GameObject g in EngineLoop.objects) if (!g.destroyed && g.tagValue == tag && g.activeInHierarchy) return g;
+            return null;
         }
     }
 }

@@ -1,7 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine.Object): names, Unity's == null for destroyed objects, Instantiate, Destroy, Find.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Object
@@ -36,22 +33,15 @@ namespace UnityEngine
             if (!IsNull(g)) g.transform.root.go.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var list = new List<Object>();
-            foreach (GameObject g in EngineLoop.objects.ToArray())
+            foreach (GameObject g in EngineLoop.objects)
             {
                 if (g.destroyed || !g.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(g)) list.Add(g);
-                foreach (Component c in g.comps) if (type.IsInstanceOfType(c)) list.Add(c);
+                if (g is T t) return t;
+                foreach (Component c in g.comps) if (c is T ct) return ct;
             }
-            return list.ToArray();
+            return null;
         }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null); }

@@ -37,7 +37,7 @@ namespace UnityEngine.SceneManagement
         static bool Valid(int index)
         {
             if (index >= 0 && index < table.Count) return true;
-            Debug.LogError("Scene with build index " + index + " couldn't be loaded because it is not in the build settings");
+            if (index >= 0) Debug.LogError("Scene with build index " + index + " couldn't be loaded because it is not in the build settings");
             return false;
         }
 

@@ -28,7 +28,6 @@ namespace UnityEngine
         Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
         string entry;
 
-        public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public string HostStateName { get { return L(0).state; } }
 
@@ -39,30 +38,30 @@ namespace UnityEngine
             return l;
         }
 
-        void Enter(int layer, string state, float time, bool returns)
+        void Enter(int layer, string state, bool returns)
         {
             Layer l = L(layer);
             l.state = state;
-            l.time = time;
+            l.time = 0;
             l.returns = returns;
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
             if (entry == null && layer <= 0) entry = stateName;
-            Enter(layer, stateName, normalizedTime > 0 ? normalizedTime : 0, false);
+            Enter(layer, stateName, false);
         }
 
         public void SetTrigger(string name)
         {
-            Enter(0, name, 0, true);
+            Enter(0, name, true);
         }
 
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
-            if (value) Enter(0, name, 0, false);
-            else if (L(0).state == name) Enter(0, entry, 0, false);
+            if (value) Enter(0, name, false);
+            else if (L(0).state == name) Enter(0, entry, false);
         }
 
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
@@ -79,10 +78,9 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            float dt = Time.deltaTime * speed;
             foreach (Layer l in layers.Values)
             {
-                l.time += dt;
+                l.time += Time.deltaTime;
                 if (l.returns && l.time >= 1f) { l.state = entry; l.time = 0; l.returns = false; }
             }
         }

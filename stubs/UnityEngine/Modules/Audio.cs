@@ -5,27 +5,19 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public int samples { get; private set; } = 44100;
-        public int frequency { get; private set; } = 44100;
-        public float length { get { return (float)samples / frequency; } }
+        public float length { get; private set; } = 1f;
 
         protected internal AudioClip() { }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
-        }
+        internal AudioClip(string name, float length) { this.name = name; this.length = length; }
     }
 
     public class AudioSource : Behaviour
     {
         bool playing;
-        float oneShotLeft;
+        float time, oneShotLeft;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float pitch { get; set; } = 1f;
-        public float time { get; set; }
         public bool isPlaying { get { return playing || oneShotLeft > 0; } }
 
         public void Play() { if (clip == null) return; playing = true; time = 0; }
@@ -34,7 +26,7 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            float dt = Time.unscaledDeltaTime * Mathf.Abs(pitch);
+            float dt = Time.unscaledDeltaTime;
             if (oneShotLeft > 0) oneShotLeft -= dt;
             if (!playing || clip == null) return;
             time += dt;
@@ -49,7 +41,7 @@ namespace UnityEngine
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             Console.WriteLine("[Microphone] Start " + lengthSec + " s");
-            return AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+            return new AudioClip("Microphone", lengthSec);
         }
 
         public static void End(string deviceName)

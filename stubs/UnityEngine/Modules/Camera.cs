@@ -17,18 +17,9 @@ namespace UnityEngine
         {
             get
             {
-                Camera any = null;
                 foreach (Camera c in EngineLoop.All<Camera>())
-                {
-                    if (!c.isActiveAndEnabled) continue;
-                    if (c.tag == "MainCamera") return c;
-                    if (any == null) any = c;
-                }
-                if (any != null) return any;
-                GameObject go = new GameObject("Main Camera");
-                go.tag = "MainCamera";
-                go.transform.position = new Vector3(0, 0, -10);
-                return go.AddComponent<Camera>();
+                    if (c.isActiveAndEnabled && c.tag == "MainCamera") return c;
+                return null;
             }
         }
 

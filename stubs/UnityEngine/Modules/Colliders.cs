@@ -9,13 +9,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
     }
 
@@ -23,7 +21,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
         public bool OverlapPoint(Vector2 point) { return Shape.Contains(this, point); }
     }
 
@@ -32,54 +29,32 @@ namespace UnityEngine
         public Vector2 size { get; set; } = Vector2.one;
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-    }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
 
-        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+        public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 
         internal override void EngineFixedStep()
         {
-            if (!isKinematic) transform.position += velocity * Time.fixedDeltaTime;
+            transform.position += velocity * Time.fixedDeltaTime;
         }
     }
 
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity { get; set; }
         public bool isKinematic { get; set; }
-
-        internal override void EngineFixedStep()
-        {
-            if (!isKinematic) transform.position += new Vector3(velocity.x, velocity.y, 0) * Time.fixedDeltaTime;
-        }
     }
 
     static class Shape
     {
         static Vector2 Scale(Component c) { Vector3 s = c.transform.lossyScale; return new Vector2(Mathf.Abs(s.x), Mathf.Abs(s.y)); }
 
-        internal static Vector2 Center(Component c)
-        {
-            Vector3 p = c.transform.position;
-            Vector2 s = Scale(c), o = Vector2.zero;
-            if (c is BoxCollider b) o = b.center;
-            else if (c is SphereCollider sp) o = sp.center;
-            else if (c is Collider2D c2) o = c2.offset;
-            return new Vector2(p.x + o.x * s.x, p.y + o.y * s.y);
-        }
+        internal static Vector2 Center(Component c) { return c.transform.position; }
 
         internal static float Radius(Component c)
         {
             Vector2 s = Scale(c);
-            if (c is CircleCollider2D cc) return cc.radius * Mathf.Max(s.x, s.y);
             if (c is SphereCollider sp) return sp.radius * Mathf.Max(s.x, s.y);
             return 0;
         }

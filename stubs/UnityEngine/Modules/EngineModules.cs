@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine modules: hooks input, physics contacts and resets into the core loop.
 using System.Runtime.CompilerServices;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -18,7 +17,6 @@ namespace UnityEngine
                 Input.Reset();
                 Physics.Reset();
                 Screen.Reset();
-                EventSystem.Reset();
                 RenderTexture.active = null;
             };
         }

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> listeners = new List<Delegate>();
         public void RemoveAllListeners() { listeners.Clear(); }
-        internal void CopyFrom(UnityEventBase other) { listeners = new List<Delegate>(other.listeners); }
     }
 
     public class UnityEvent : UnityEventBase
@@ -31,22 +30,16 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : Behaviour
     {
-        static EventSystem cur;
-
         public static EventSystem current
         {
             get
             {
-                if (cur != null) return cur;
-                foreach (EventSystem e in EngineLoop.All<EventSystem>()) if (e.isActiveAndEnabled) return cur = e;
-                return cur = new GameObject("EventSystem").AddComponent<EventSystem>();
+                foreach (EventSystem e in EngineLoop.All<EventSystem>()) if (e.isActiveAndEnabled) return e;
+                return null;
             }
-            set { cur = value; }
         }
 
         public GameObject currentSelectedGameObject { get; private set; }
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-
-        internal static void Reset() { cur = null; }
     }
 }

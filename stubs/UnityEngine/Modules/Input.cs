@@ -63,12 +63,10 @@ namespace UnityEngine
 
         internal static void FrameStart()
         {
-            down.Clear();
             down.UnionWith(fed);
             fed.Clear();
 
             Vector2 before = pointer;
-            pointerDown = pointerUp = false;
             while (queue.Count > 0)
             {
                 PointerEvent e = queue[0];

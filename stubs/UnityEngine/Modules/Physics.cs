@@ -34,8 +34,6 @@ namespace UnityEngine
         public Transform transform { get { return collider.transform; } }
     }
 
-    public class Collision2D { }
-
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~4;
@@ -138,7 +136,7 @@ namespace UnityEngine
 
         static object Contact(Component self, Component other)
         {
-            if (other is Collider2D) return new Collision2D();
+            if (other is Collider2D) return null;
             Vector2 p = (Shape.Closest(other, Shape.Center(self)) + Shape.Closest(self, Shape.Center(other))) * 0.5f;
             return new Collision { collider = (Collider)other, contacts = new[] { new ContactPoint { point = new Vector3(p.x, p.y, other.transform.position.z) } } };
         }

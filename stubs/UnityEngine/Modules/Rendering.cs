@@ -27,9 +27,8 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture { get; set; }
-        public Color color { get; set; } = Color.white;
         protected internal Material() { }
-        public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
+        public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
     }
 
     public class Renderer : Component
@@ -73,12 +72,7 @@ namespace UnityEngine
 
     public class RectOffset
     {
-        public int left { get; set; }
-        public int right { get; set; }
-        public int top { get; set; }
         public int bottom { get; set; }
-        public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
     }
 
     public class CanvasRenderer

@@ -13,15 +13,13 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
+        public static int width { get; } = 720;
+        public static int height { get; } = 1280;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         internal static void Reset()
         {
-            width = 720;
-            height = 1280;
             orientation = ScreenOrientation.Portrait;
             sleepTimeout = SleepTimeout.SystemSetting;
         }

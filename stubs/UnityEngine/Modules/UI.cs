@@ -52,41 +52,19 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        Graphic target;
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get { return target != null ? target : target = gameObject.GetComponent<Image>(); } set { target = value; } }
-        public Image image { get { return targetGraphic as Image; } set { target = value; } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        internal override void EngineClone(Component source)
-        {
-            onClick = new ButtonClickedEvent();
-            onClick.CopyFrom(((Button)source).onClick);
-        }
     }
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool on = true;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-        public bool isOn
-        {
-            get { return on; }
-            set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
-        }
-
-        internal override void EngineClone(Component source)
-        {
-            onValueChanged = new ToggleEvent();
-            onValueChanged.CopyFrom(((Toggle)source).onValueChanged);
-        }
+        public bool isOn { get; set; } = true;
     }
 
     public class Slider : Selectable
@@ -94,37 +72,23 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
         float v;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
-        public bool wholeNumbers { get; set; }
 
         public float value
         {
             get { return v; }
             set
             {
-                float n = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+                float n = Mathf.Clamp(value, 0, maxValue);
                 if (n == v) return;
                 v = n;
                 onValueChanged.Invoke(n);
             }
-        }
-
-        internal override void EngineClone(Component source)
-        {
-            onValueChanged = new SliderEvent();
-            onValueChanged.CopyFrom(((Slider)source).onValueChanged);
         }
     }
 
     public class HorizontalLayoutGroup : Behaviour
     {
         public RectOffset padding { get; set; } = new RectOffset();
-
-        internal override void EngineClone(Component source)
-        {
-            RectOffset p = ((HorizontalLayoutGroup)source).padding;
-            padding = new RectOffset(p.left, p.right, p.top, p.bottom);
-        }
     }
 }
