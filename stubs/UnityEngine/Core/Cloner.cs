@@ -84,7 +84,7 @@ namespace UnityEngine
                 bool everything = all || t.Assembly == engine;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.FieldType.IsSubclassOf(typeof(Delegate))) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.FieldType.IsSubclassOf(typeof(Delegate))) continue;
                     if (!everything && !Serialized(f)) continue;
                     if (Copy(f.GetValue(src), map, 0, out object v)) f.SetValue(dst, v);
                 }
@@ -93,7 +93,7 @@ namespace UnityEngine
 
         internal static bool Serialized(FieldInfo f)
         {
-            return !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+            return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
         static bool Copy(object value, Dictionary<Object, Object> map, int depth, out object result)
@@ -126,7 +126,7 @@ namespace UnityEngine
                 object n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(Fields))
-                        if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && Copy(f.GetValue(value), map, depth + 1, out object e)) f.SetValue(n, e);
+                        if (!f.IsDefined(typeof(NonSerializedAttribute)) && Copy(f.GetValue(value), map, depth + 1, out object e)) f.SetValue(n, e);
                 result = n;
                 return true;
             }
