@@ -56,11 +56,7 @@ public class ColoringBookGameController : MonoBehaviour
             return;
         }
         brush = on;
-        System.Action e = on ? BrushEnter : BrushExit;
-        if (e != null)
-        {
-            e();
-        }
+        (on ? BrushEnter : BrushExit)?.Invoke();
     }
 
     void SetEyedropper(bool on)
@@ -70,10 +66,6 @@ public class ColoringBookGameController : MonoBehaviour
             return;
         }
         eyedropper = on;
-        System.Action e = on ? EyedropperEnter : EyedropperExit;
-        if (e != null)
-        {
-            e();
-        }
+        (on ? EyedropperEnter : EyedropperExit)?.Invoke();
     }
 }
