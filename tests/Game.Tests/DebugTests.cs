@@ -45,7 +45,8 @@ public class DebugTests : Play
     {
         Open();
         string shot = Path.Combine(Application.dataPath, "..", "Screenshots", "480x800_Tall", "0.png");
-        File.Delete(shot);
+        if (File.Exists(shot))
+            File.Delete(shot);
         Run("key S", "key Z");
         Assert.True(File.Exists(shot));
         Assert.True(File.Exists("2.png"));
