@@ -135,7 +135,7 @@ public static class Commands
         string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at (" + p.x.ToString(inv) + ", " + p.y.ToString(inv) + ") scale " + go.transform.localScale.x.ToString(inv);
         if (One<Text>(go) is Text text) s += " text \"" + text.text + "\"";
         if (One<Image>(go) is Image image) s += " image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + image.fillAmount.ToString(inv);
-        if (One<SpriteRenderer>(go) is SpriteRenderer sr) s += " sprite " + (sr.sprite == null ? "none" : sr.sprite.name);
+        if (One<SpriteRenderer>(go) is SpriteRenderer sr) s += " sprite " + (sr.sprite == null ? "none" : sr.sprite.name + " size " + sr.sprite.bounds.size.x.ToString(inv));
         if (One<Button>(go) is Button button) s += " button " + (button.interactable ? "interactable" : "locked");
         if (One<Toggle>(go) is Toggle toggle) s += " toggle " + (toggle.isOn ? "on" : "off");
         if (One<Animator>(go) is Animator animator) s += " animator " + animator.HostStateName;

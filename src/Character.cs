@@ -69,6 +69,8 @@ public class Character : MonoBehaviour
     AudioClip[] audioAnimationTriggers;
     Coroutine changeLayerStateCoroutine;
     Coroutine soundCoroutine;
+    Coroutine showInstrumentsCoroutine;
+    Coroutine animationHoldCoroutine;
 
     void Start()
     {
@@ -815,11 +817,17 @@ public class Character : MonoBehaviour
     public void PlayAnimation(string animation, float delay = 0, GameObject instrument = null, GameObject prop1 = null, GameObject prop2 = null)
     {
         // Each animation change cuts off the current character sound first, so callers start the
-        // new sound after calling this.
+        // new sound after calling this. It also ends the previous animation's instruments and
+        // applause, as a stopped clip would.
         StopCharacterSound();
+        if (showInstrumentsCoroutine != null)
+            StopCoroutine(showInstrumentsCoroutine);
+        if (animationHoldCoroutine != null)
+            StopCoroutine(animationHoldCoroutine);
+        HideAllInstruments();
         anim.SetTrigger(animation);
-        StartCoroutine(ShowInstruments(delay, instrument, prop1, prop2));
-        StartCoroutine(AnimationHold());
+        showInstrumentsCoroutine = StartCoroutine(ShowInstruments(delay, instrument, prop1, prop2));
+        animationHoldCoroutine = StartCoroutine(AnimationHold());
     }
 
     IEnumerator AnimationHold()

@@ -252,6 +252,8 @@ public class MiniGame2UIManager : MonoBehaviour
   public void OnButton_Home()
   {
     MiniGame2SoundManager.instance.PlaySound(MiniGame2SoundManager.instance.button);
+    // Leaving a round for the menu ends it, so its clock stops.
+    MiniGame2GameManager.instance.isGameRunning = false;
     mainPanel.SetActive(true);
     instructionsPanel.SetActive(false);
     highScorePanel.SetActive(false);

@@ -18,7 +18,7 @@ public class Painter : MonoBehaviour
         texture = new Texture2D(source.width, source.height, TextureFormat.ARGB32, false);
         texture.SetPixels(source.GetPixels());
         texture.Apply();
-        GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
+        GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero, 1);
     }
 
     public Vector2 ToPixel(Vector3 world)

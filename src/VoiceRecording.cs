@@ -15,6 +15,7 @@ public class VoiceRecording : MonoBehaviour
     AudioSource audioSource;
     AudioClip recording;
     float recordStartTime;
+    float playStartTime;
 
     void Awake()
     {
@@ -44,7 +45,10 @@ public class VoiceRecording : MonoBehaviour
         Microphone.End(null);
         isRecording = false;
         audioSource.clip = recording;
-        audioSource.Play();
+        // Played only with Sound on; without it the playback still lasts the recording's length.
+        if (PlayerPrefs.GetInt(Constants.SOUND) == 1)
+            audioSource.Play();
+        playStartTime = Time.time;
         isPlaying = true;
     }
 
@@ -53,7 +57,7 @@ public class VoiceRecording : MonoBehaviour
         if (isRecording && Time.time - recordStartTime >= maxSeconds)
             StopAndPlay();
 
-        if (isPlaying && !audioSource.isPlaying)
+        if (isPlaying && !audioSource.isPlaying && Time.time - playStartTime >= recording.length)
             isPlaying = false;
     }
 }

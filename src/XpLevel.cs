@@ -42,10 +42,12 @@ public class XpLevel : MonoBehaviour
             UIButtonHandler.instance.RefreshXp();
         }
 
-        // The first time XP reaches the threshold the grow-up cut-scene plays, then returns here.
+        // The first time XP reaches the threshold the grow-up cut-scene plays, then returns here;
+        // from the brushing room it returns to the bathroom, where that room goes back to.
         if (!grownUp && xpValue >= Constants.GROWNUP_LEVEL_THRESHOLD)
         {
-            PlayerPrefs.SetString(Constants.LAST_LOAD_SCENE, SceneManager.GetActiveScene().name);
+            string sceneName = SceneManager.GetActiveScene().name;
+            PlayerPrefs.SetString(Constants.LAST_LOAD_SCENE, sceneName == Constants.BRUSHING_ROOM ? Constants.BATHROOM : sceneName);
             SceneManager.LoadScene(Constants.GROWNUP);
         }
     }

@@ -123,6 +123,15 @@ public class BathBedActivityTests : Play
         Assert.Equal(Constants.GYMROOM, PlayerPrefs.GetString(Constants.LAST_LOAD_SCENE));
         Run("wait 13");
         Assert.Equal(Constants.GYMROOM, Scene);
+        // From the brushing room the cut-scene goes back to the bathroom, and brushing pays once.
+        PlayerPrefs.SetInt(Constants.XP_LEVEL, 297);
+        Run("load " + Constants.BATHROOM, "wait 1", "press BathRoom.OnButton_Brushing", "wait 5");
+        Assert.Equal(Constants.BATHROOM, PlayerPrefs.GetString(Constants.LAST_LOAD_SCENE));
+        int coins = Coins;
+        Run("wait 13");
+        Assert.Equal(Constants.BATHROOM, Scene);
+        Assert.Equal(coins, Coins);
+        Assert.Equal(300, Xp);
     }
 
     [Fact]

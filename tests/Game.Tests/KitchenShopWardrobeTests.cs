@@ -40,6 +40,11 @@ public class KitchenShopWardrobeTests : Play
         Assert.Equal("Microphone", VoiceRecording.instance.GetComponent<AudioSource>().clip.name);
         Run("wait 5");
         Assert.False(VoiceRecording.instance.isPlaying);
+        // With Sound off nothing is played, but the playback still takes the recording's length.
+        Run("press UIButtonHandler.OnToggle_Sound false", "press VoiceRecording.OnButton_Microphone", "press VoiceRecording.OnButton_Microphone", "wait 1");
+        Assert.True(VoiceRecording.instance.isPlaying && !VoiceRecording.instance.GetComponent<AudioSource>().isPlaying);
+        Run("wait 5");
+        Assert.False(VoiceRecording.instance.isPlaying);
     }
 
     [Fact]

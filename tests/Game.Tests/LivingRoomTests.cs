@@ -172,6 +172,11 @@ public class LivingRoomTests : Play
         Assert.True(Music.isPlaying);
         Run("wait 1", "press Character.On_Trumpet", "frames 1");
         Assert.Equal(Constants.TRUMPET, State);
+        // A second tap stops a performance: its instruments go and it pays nothing.
+        Run("wait 0.5", "press Character.On_Trumpet", "press Character.On_Drum2", "wait 0.2", "press Character.On_Drum2");
+        Assert.False(Active("drum"));
+        Run("wait 10");
+        Assert.Equal(5, Coins);
     }
 
     [Fact]

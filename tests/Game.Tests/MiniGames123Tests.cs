@@ -73,6 +73,10 @@ public class MiniGames123Tests : Play
         Assert.Equal("3", Find<UnityEngine.UI.Text>("gameoverScoreText").text);
         Assert.Equal("3", Find<UnityEngine.UI.Text>("gameOverHighScoreText").text);
         Assert.Equal(0, PlayerPrefs.GetInt(MiniGame2Constants.MUSIC));
+        // A round left for the menu ends: no game over later and no best score from it.
+        Run(Mg2 + "OnButton_Replay", Mg2 + "OnButton_Up", Mg2 + "OnButton_Up", Mg2 + "OnButton_Up", Mg2 + "OnButton_Up", Mg2 + "OnButton_Quit", Mg2 + "OnButton_QuitYes", "wait 61");
+        Assert.True(Active("mainPanel") && !Active("gameOverPanel"));
+        Assert.Equal(3, PlayerPrefs.GetInt(MiniGame2Constants.HIGH_SCORE));
     }
 
     [Fact]

@@ -106,6 +106,7 @@ public class MiniGames45PuzzleColoringTests : Play
         Start(Persistent.PAINT_SCENE_NAME);
         Run("frames 1", "press ColoringBookGameController.OnButton_Color 2", "tap 360 640");
         Texture2D texture = Find<Painter>("Painter").texture;
+        Assert.Equal(texture.width, Find<SpriteRenderer>("Painter").sprite.bounds.size.x);
         Assert.True(texture.GetPixel(0, 0) == Color.blue && texture.GetPixel(3, 3) == Color.blue);
         Run("press ColoringBookGameController.OnButton_Color 0", "press ColoringBookGameController.OnButton_Brush");
         Assert.True(EngineHost.Find("brushSizePanel").activeSelf);
