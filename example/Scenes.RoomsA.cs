@@ -94,10 +94,11 @@ public static partial class Scenes
         return panel;
     }
 
-    /// <summary>The tutorial: a room's HUD, the pet (its left cheek waits for the hit step), the microphone and the tour.</summary>
+    /// <summary>The tutorial: a room's HUD, the living room's floor it decorates, the pet (its left cheek waits for the hit step), the microphone and the tour.</summary>
     static void Tutorial()
     {
         Hud();
+        new GameObject("Floor");
         Character pet = Pet(Constants.IDLE);
         Make<VoiceRecording>("VoiceRecording");
         Tutorial tour = Make<Tutorial>("Tutorial");

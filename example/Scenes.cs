@@ -94,7 +94,7 @@ public static partial class Scenes
         new GameObject("EventSystem").AddComponent<EventSystem>();
     }
 
-    /// <summary>The HUD of a room: UIButtonHandler with a real level-up panel, the furniture window and the speech balloon.</summary>
+    /// <summary>The HUD of a room: UIButtonHandler with a real level-up panel, the furniture window, the parent objects its decorations name and the speech balloon.</summary>
     public static UIButtonHandler Hud()
     {
         CameraAndEvents();
@@ -103,6 +103,9 @@ public static partial class Scenes
         levelPanel.gameObject.AddComponent<AudioSource>();
         hud.levelCompletedPanel = levelPanel.gameObject;
         Make<FurnitureUtils>("FurnitureUtils");
+        foreach (InventoryItem item in Resources.Load<InventoryItemList>("InventoryItemList").itemList)
+            if (item.sceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
+                new GameObject(item.objectParentName);
         Make<DialogueBalloon>("DialogueBalloon");
         return hud;
     }

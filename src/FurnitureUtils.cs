@@ -1,8 +1,11 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
 
 /// <summary>
 /// Furniture upgrade window of a room: opens and closes it, and buys the decoration picked in it.
-/// Decorations are indices into the furniture catalogue.
+/// Decorations are indices into the room's items of the furniture catalogue; a bought one is placed
+/// under the room object its objectParentName names, and placed again when the room loads.
 /// </summary>
 public class FurnitureUtils : MonoBehaviour
 {
@@ -10,6 +13,9 @@ public class FurnitureUtils : MonoBehaviour
 
     public GameObject furnitureWindow;
     public InventoryItemList inventoryList;
+
+    // The catalogue items of this room (the tutorial's tour furnishes the living room).
+    public List<InventoryItem> roomItems;
 
     // Set when the player taps a decoration; the tutorial waits on it.
     public bool tutorial;
@@ -20,6 +26,11 @@ public class FurnitureUtils : MonoBehaviour
     {
         instance = this;
         furnitureWindow.SetActive(false);
+        string room = SceneManager.GetActiveScene().name == Constants.TUTORIAL ? Constants.LIVINGROOM : SceneManager.GetActiveScene().name;
+        roomItems = inventoryList.itemList.FindAll(item => item.sceneName == room);
+        foreach (InventoryItem item in roomItems)
+            if (PlayerPrefs.GetString("Furniture_" + item.sceneName + "_" + item.objectParentName) == item.itemName)
+                PlaceDecoration(item);
     }
 
     public void toggleFurnituresWindow()
@@ -31,12 +42,12 @@ public class FurnitureUtils : MonoBehaviour
 
     public void OnButton_Decoration(int index)
     {
-        selectedItem = inventoryList.itemList[index];
+        selectedItem = roomItems[index];
         tutorial = true;
     }
 
     /// <summary>
-    /// Buys the picked decoration, unless it is owned already.
+    /// Buys the picked decoration, unless it is owned already, and places it.
     /// </summary>
     public void OnButton_Buy()
     {
@@ -53,10 +64,24 @@ public class FurnitureUtils : MonoBehaviour
         if (PlayerPrefs.GetInt(ownedKey) == 1 || Wallet.instance.DecreaseCoins(selectedItem.price))
         {
             PlayerPrefs.SetInt(ownedKey, 1);
+            PlaceDecoration(selectedItem);
         }
         else
         {
             UIButtonHandler.instance.ShowItemPurchasePanel("", false, "You do not have enough coins");
         }
+    }
+
+    /// <summary>
+    /// Puts the item's prefab under its parent object in place of what was there, and saves it as
+    /// that parent's choice in the room.
+    /// </summary>
+    void PlaceDecoration(InventoryItem item)
+    {
+        Transform parent = GameObject.Find(item.objectParentName).transform;
+        for (int i = 0; i < parent.childCount; i++)
+            Destroy(parent.GetChild(i).gameObject);
+        Instantiate(Resources.Load("Textures/Furnitures/" + item.sceneName + "/" + item.objectParentName + "/Prefabs/" + item.itemName), parent);
+        PlayerPrefs.SetString("Furniture_" + item.sceneName + "_" + item.objectParentName, item.itemName);
     }
 }

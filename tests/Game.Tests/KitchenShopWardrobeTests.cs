@@ -18,14 +18,25 @@ public class KitchenShopWardrobeTests : Play
     [Fact]
     public void FurnitureWindowTogglesAndHidesTheRoomButtons()
     {
+        PlayerPrefs.SetInt(Constants.COINS, 150);
         Open(Constants.LIVINGROOM);
         Run("press LivingRoom.OnButton_FurnitureButton");
         Assert.True(UIButtonHandler.instance.isFurnitureUpgradeWindowOpen);
         Assert.True(FurnitureUtils.instance.furnitureWindow.activeSelf);
         Assert.False(Go("roomSpecificCanvas").activeSelf);
+        Assert.DoesNotContain(FurnitureUtils.instance.roomItems, item => item.sceneName == Constants.KITCHENROOM);
+        Run("press FurnitureUtils.OnButton_Decoration 0", "press FurnitureUtils.OnButton_Buy", "press FurnitureUtils.OnButton_Decoration 0", "press FurnitureUtils.OnButton_Buy");
+        Assert.Equal(1, Go("Floor").transform.childCount);
         Run("press LivingRoom.OnButton_FurnitureButton");
         Assert.False(FurnitureUtils.instance.furnitureWindow.activeSelf);
         Assert.True(Go("roomSpecificCanvas").activeSelf);
+        Run("press UIButtonHandler.OnButton_LoadLevel Kitchen", "wait 1", "press UIButtonHandler.OnButton_LoadLevel LivingRoom", "wait 1");
+        Assert.Equal("Floor", Go("Wooden Floor(Clone)").transform.parent.name);
+        PlayerPrefs.SetInt(Constants.XP_LEVEL, 300);
+        Run("press FurnitureUtils.OnButton_Decoration 1", "press FurnitureUtils.OnButton_Buy");
+        Assert.Equal("You do not have enough coins", Find<UnityEngine.UI.Text>("textPurchaseItem").text);
+        Assert.Equal(50, Coins);
+        Assert.Equal(0, Go("Object01").transform.childCount);
     }
 
     [Fact]
