@@ -13,7 +13,7 @@ public static partial class Scenes
         Make<RateMe>("RateMe");
     }
 
-    /// <summary>The sub runner: the sub (y 0..1280 is the playfield), its managers, hidden panels, a world button tagged Button.</summary>
+    /// <summary>The sub runner: the sub (y 0..1280 is the playfield), its managers, pickups (triggers), hidden panels, a world button tagged Button.</summary>
     static void MiniGame1()
     {
         CameraAndEvents();
@@ -23,8 +23,21 @@ public static partial class Scenes
         sub.AddComponent<Animator>().Play("Run");
         sub.AddComponent<BoxCollider2D>().size = new Vector2(100, 60);
         sub.AddComponent<BoxCollider2D>().size = new Vector2(120, 60);
+        sub.AddComponent<Rigidbody2D>().isKinematic = true;
         sub.AddComponent<MiniGame1PlayerManager>();
-        Make<MiniGame1LevelManager>("LevelManager");
+        MiniGame1LevelManager level = Make<MiniGame1LevelManager>("LevelManager");
+        // Three coins and the Shield in the band a sub steered up from the middle sweeps; the other power-ups higher up.
+        string[] names = { "Coin", "Coin", "Coin", "Shield", "ExtraSpeed", "SonicBlast", "Revive" };
+        float[] ys = { 700, 800, 900, 800, 1200, 1200, 1200 };
+        level.pickups = new Transform[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            BoxCollider2D pickup = Make<BoxCollider2D>(names[i]);
+            pickup.isTrigger = true;
+            pickup.size = new Vector2(40, 40);
+            pickup.transform.position = new Vector3(300 + 40 * i, ys[i], 0);
+            level.pickups[i] = pickup.transform;
+        }
         Make<MiniGame1PowerupManager>("PowerupManager");
         Make<MiniGame1MissionManager>("MissionManager");
         Make<MiniGame1MusicHandler>("MusicHandler").gameObject.AddComponent<AudioSource>();

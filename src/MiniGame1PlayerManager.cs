@@ -2,7 +2,8 @@
  * The sub of mini-game 1, on this object. While the run is on, a held touch moves it up and a
  * release lets it go down, at moveSpeed units a second. Leaving the playfield (below minY or above
  * maxY) without a shield starts a crash: it sinks for sinkTime seconds, then is Crashed and the GUI
- * shows the crash screen with the run's distance.
+ * shows the crash screen with the run's distance. A pickup it touches (a trigger) is collected: a
+ * Coin adds one to the run's coins, a power-up adds one of its name, then the pickup goes ahead again.
  */
 using UnityEngine;
 
@@ -71,6 +72,20 @@ public class MiniGame1PlayerManager : MonoBehaviour
             }
         }
         transform.position = pos;
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.name == "Coin")
+        {
+            levelManager.coins++;
+            MiniGame1GUIManager.instance.UpdateCoins(levelManager.coins);
+        }
+        else
+        {
+            MiniGame1GUIManager.instance.ShowPowerup(other.name);
+        }
+        levelManager.PickupTaken(other.transform);
     }
 
     public void UpdateInput(bool pressed)

@@ -42,11 +42,13 @@ public class MiniGames123Tests : Play
     [Fact]
     public void Job31_MiniGame1ShopRunCrashReviveAndPayout()
     {
-        PlayerPrefs.SetInt("MiniGame1Coins", 300);
+        PlayerPrefs.SetInt("MiniGame1Coins", 347);
         Start(Constants.MINI_GAME_1);
         int coins = Coins;
-        Run(Gui + "OnMenuButtonClicked", Gui + "OnShopButtonClicked", Gui + "BuyPowerUp 4", "key Escape", "key Escape");
+        // 347 - 250 leaves 97, too few for ExtraSpeed (100); the run's three coins make it 100.
+        Run(Gui + "OnMenuButtonClicked", Gui + "OnShopButtonClicked", Gui + "BuyPowerUp 4", Gui + "BuyPowerUp 1", "key Escape", "key Escape");
         Assert.Equal("1", Find<UnityEngine.UI.Text>("shopItemsAmmount3").text);
+        Assert.Equal("0", Find<UnityEngine.UI.Text>("shopItemsAmmount0").text);
         Mg1Run(6);
         Run("wait 5");
         Assert.True(Active("ReviveIcon"));
@@ -56,9 +58,16 @@ public class MiniGames123Tests : Play
         Assert.Equal(coins + best / 150, Coins);
         Assert.Equal(30f, Energy);
         Assert.Equal(5, Xp);
-        Assert.Equal(50, PlayerPrefs.GetInt("MiniGame1Coins"));
+        Assert.Equal(100, PlayerPrefs.GetInt("MiniGame1Coins"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MiniGame1Shield"));
+        Assert.Equal("3", Find<UnityEngine.UI.Text>("coinAmmountPlayPage").text);
         Assert.Equal(0, PlayerPrefs.GetInt("MiniGame1Revive"));
         Assert.True(Active("pausePanel"));
+        Run(Gui + "ConfirmationButtonYesClicked", "frames 2", Gui + "OnMenuButtonClicked", Gui + "OnShopButtonClicked");
+        Assert.Equal("100", Find<UnityEngine.UI.Text>("coinAmmountShop").text);
+        Run(Gui + "BuyPowerUp 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("MiniGame1Coins"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MiniGame1ExtraSpeed"));
     }
 
     [Fact]
