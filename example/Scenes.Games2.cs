@@ -22,7 +22,7 @@ public static partial class Scenes
         game.SquarePrefb = tile;
     }
 
-    /// <summary>Paddle match: field centred at y=0, paddles at y=-3.5/3.5, goals beyond y=+-5.</summary>
+    /// <summary>Paddle match: field centred at y=0, paddles at y=-3.5/3.5, goals beyond y=+-5, side walls beyond x=+-5.</summary>
     static void MiniGame5()
     {
         CameraAndEvents();
@@ -44,6 +44,12 @@ public static partial class Scenes
         ball.AddComponent<MiniGame5BallPhysics>();
         Goal("GoalTop", 5.5f);
         Goal("GoalBottom", -5.5f);
+        foreach (float x in new[] { -5.5f, 5.5f })
+        {
+            BoxCollider wall = Make<BoxCollider>(x < 0 ? "WallLeft" : "WallRight");
+            wall.transform.position = new Vector3(x, 0, 0);
+            wall.size = new Vector3(1, 10, 1);
+        }
     }
 
     static MiniGame5PlayerController Paddle(string name, float y, MiniGame5PlayerController.PaddlePosition side)
@@ -51,7 +57,7 @@ public static partial class Scenes
         GameObject paddle = new GameObject(name);
         paddle.tag = "Player";
         paddle.transform.position = new Vector3(0, y, 0);
-        paddle.AddComponent<Rigidbody>();
+        paddle.AddComponent<Rigidbody>().isKinematic = true;
         paddle.AddComponent<BoxCollider>().size = new Vector3(1.5f, 0.5f, 1);
         MiniGame5PlayerController controller = paddle.AddComponent<MiniGame5PlayerController>();
         controller.paddlePosition = side;

@@ -23,8 +23,8 @@ public class MiniGames45PuzzleColoringTests : Play
         Run("wait 1");
     }
 
-    // A finger on one half pushes that side's paddle through the resting ball towards the far goal.
-    static void Point(string start, string hit) => Run("down 0 " + start, "move 0 " + hit, "wait 0.5", "up", "wait 3");
+    // A finger draws the other side's paddle aside, then drives this side's paddle into the resting ball, which goes to the far goal.
+    static void Point(float start, float hit) => Run("down " + At(3, -start), "frames 10", "up", "down " + At(0, start), "move " + At(0, hit), "wait 0.5", "up", "wait 3");
 
     static void SolvePuzzle(int n, int rows, int cols)
     {
@@ -56,16 +56,23 @@ public class MiniGames45PuzzleColoringTests : Play
     public void MiniGame5_PlayerScoresSixGoals_WinsAndPays()
     {
         Start(Constants.MINI_GAME_5);
-        Run("frames 1", "press MiniGame5UIManager.OnButton_Play", "press MiniGame5UIManager.OnButton_Ai", "press MiniGame5UIManager.OnButton_Medium");
-        for (int i = 0; i < 6; i++)
+        Run("frames 1", "press MiniGame5UIManager.OnButton_Play", "press MiniGame5UIManager.OnButton_Ai", "press MiniGame5UIManager.OnButton_Easy", "down 0 -3.5");
+        Rigidbody ball = Find<Rigidbody>("Ball");
+        int returned = 0, saved = 0, walls = 0;
+        // The player keeps the paddle's left end under the ball, so the ball goes back up at an angle.
+        for (int f = 0; f < 3000 && !Active("gameOverPanel"); f++)
         {
-            Point("-3", "-0.4");
-            Assert.Equal((i + 1).ToString(), Find<Text>("player1Score").text);
-            Run("wait 3");
+            Vector3 v = ball.velocity;
+            Run("move " + At(ball.transform.position.x + 0.8f, -3.5f), "frames 1");
+            Vector3 p = ball.transform.position;
+            if (v.y < 0 && ball.velocity.y > 0 && p.y < 0) returned++;
+            if (v.y > 0 && ball.velocity.y < 0 && p.y > 0) saved++;
+            if (v.x * ball.velocity.x < 0 && Mathf.Abs(p.x) > 4) walls++;
         }
+        Assert.True(returned > 0 && saved > 0 && walls > 0);
         Assert.Equal("Player Won", Find<Text>("gameOverText").text);
-        Assert.Equal("5", Find<Text>("player2Score").text);
-        Assert.Equal(4, Coins);
+        Assert.Equal("6", Find<Text>("player1Score").text);
+        Assert.Equal(2, Coins);
         Assert.Equal(5, Xp);
     }
 
@@ -152,9 +159,9 @@ public class MiniGames45PuzzleColoringTests : Play
         Run("frames 1", "press MiniGame5UIManager.OnButton_Play", "press MiniGame5UIManager.OnButton_2Players");
         for (int i = 0; i < 6; i++)
         {
-            Point("3", "0.4");
+            Point(3, i == 0 ? 0.4f : 2.3f);
             if (i < 5)
-                Point("-3", "-0.4");
+                Point(-3, -2.3f);
         }
         Assert.Equal("6", Find<Text>("player2Score").text);
         Assert.Equal("5", Find<Text>("player1Score").text);

@@ -32,6 +32,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
+        public bool isKinematic { get; set; }
 
         public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 

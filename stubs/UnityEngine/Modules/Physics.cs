@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics queries and contact messages (Physics, Physics2D, RaycastHit, Collision, LayerMask): plain overlap tests, no solver.
+// Stand-in for Unity's physics queries and contact messages (Physics, Physics2D, RaycastHit, Collision, LayerMask): plain overlap tests, and a plain contact response: a non-kinematic Rigidbody that overlaps a non-trigger collider is moved out of it and bounces back (elastic) along the axis of contact.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -97,7 +97,12 @@ namespace UnityEngine
             {
                 bool isNew = !touching.Contains(pair);
                 if (IsTrigger(pair.Item1) || IsTrigger(pair.Item2)) Send(pair, isNew ? "Enter" : "Stay", true);
-                else if (isNew) Send(pair, "Enter", false);
+                else
+                {
+                    Bounce(pair.Item1, pair.Item2);
+                    Bounce(pair.Item2, pair.Item1);
+                    if (isNew) Send(pair, "Enter", false);
+                }
             }
             foreach (var pair in touching)
                 if (!now.Contains(pair) && pair.Item1 != null && pair.Item2 != null)
@@ -121,6 +126,30 @@ namespace UnityEngine
                     if (!Shape.Overlap(a, b)) continue;
                     now.Add(RuntimeHelpers.GetHashCode(a) <= RuntimeHelpers.GetHashCode(b) ? (a, b) : (b, a));
                 }
+        }
+
+        static void Bounce(Component self, Component other)
+        {
+            foreach (Rigidbody body in self.GetComponents<Rigidbody>())
+            {
+                if (body.isKinematic) continue;
+                // Boxes part on the axis of least overlap, a circle along the line from the contact point to its centre; the bounce is taken against the other body's velocity.
+                Vector2 c = Shape.Center(self), o = Shape.Center(other), d = c - o, gap = Shape.Half(self) + Shape.Half(other);
+                gap = new Vector2(gap.x - Mathf.Abs(d.x), gap.y - Mathf.Abs(d.y));
+                Vector3 n = gap.x < gap.y ? new Vector3(d.x < 0 ? -1 : 1, 0, 0) : new Vector3(0, d.y < 0 ? -1 : 1, 0);
+                float depth = Mathf.Min(gap.x, gap.y), r = Shape.Radius(self) > 0 ? Shape.Radius(self) : Shape.Radius(other);
+                Vector2 e = Shape.Radius(self) > 0 ? c - Shape.Closest(other, c) : Shape.Closest(self, o) - o;
+                if (r > 0 && e.sqrMagnitude > 1e-10f)
+                {
+                    n = e.normalized;
+                    depth = r - e.magnitude;
+                }
+                body.transform.position += n * depth;
+                Vector3 v = body.velocity;
+                foreach (Rigidbody moving in other.GetComponents<Rigidbody>()) v -= moving.velocity;
+                float into = v.x * n.x + v.y * n.y;
+                if (into < 0) body.velocity -= n * (2 * into);
+            }
         }
 
         static bool IsTrigger(Component c) { return c is Collider c3 ? c3.isTrigger : ((Collider2D)c).isTrigger; }
