@@ -14,6 +14,7 @@ public static partial class Scenes
         Make<MiniGame4SoundManager>("MiniGame4SoundManager");
         MiniGame4GameManager game = Make<MiniGame4GameManager>("MiniGame4GameManager");
         game.SquareLayer = new GameObject("SquareLayer");
+        game.SquareLayer.transform.SetParent(ui.gamePlay.transform, false);
         GameObject tile = Asset("Square");
         tile.tag = "Square";
         tile.AddComponent<SpriteRenderer>().sprite = Blank(100);

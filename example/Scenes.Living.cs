@@ -17,7 +17,7 @@ public static partial class Scenes
     static void LivingRoom()
     {
         Hud();
-        Character pet = Pet(Constants.IDLE);
+        Character pet = Clothes(Pet(Constants.IDLE));
         LivingRoom room = Make<LivingRoom>("LivingRoom");
         room.mouse = Hidden("mouse");
         room.spider = Hidden("spider");

@@ -4,11 +4,15 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>The kitchen: HUD, pet with the mouth triggers, and a draggable food slot per catalogue food.</summary>
+    /// <summary>The kitchen: HUD with the potions in their cabinet, pet with the mouth triggers, and a draggable food slot per catalogue food.</summary>
     static void Kitchen()
     {
-        Hud();
-        Character pet = Pet(Constants.IDLE);
+        UIButtonHandler hud = Hud();
+        hud.potionCabinet = new GameObject("potionCabinet");
+        hud.potionHungry = Hidden("potionHungry", hud.potionCabinet);
+        hud.potionEnergy = Hidden("potionEnergy", hud.potionCabinet);
+        hud.potionMax = Hidden("potionMax", hud.potionCabinet);
+        Character pet = Clothes(Pet(Constants.IDLE));
         Make<KitchenRoom>("KitchenRoom");
         // The mouth, between the pet's cheeks and its chest; FoodColliderPosition fits the eating trigger to the pet's size.
         GameObject mouth = new GameObject("Mouth");
@@ -98,7 +102,7 @@ public static partial class Scenes
     static void Tutorial()
     {
         Hud();
-        Character pet = Pet(Constants.IDLE);
+        Character pet = Clothes(Pet(Constants.IDLE));
         Make<VoiceRecording>("VoiceRecording");
         Tutorial tour = Make<Tutorial>("Tutorial");
         tour.head = pet.transform.Find("Head").gameObject;

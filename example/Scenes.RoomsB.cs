@@ -42,7 +42,7 @@ public static partial class Scenes
     static void ToiletRoom()
     {
         Hud();
-        Pet(Constants.IDLE);
+        Clothes(Pet(Constants.IDLE));
         ToiletRoom toilet = Make<ToiletRoom>("ToiletRoom");
         toilet.gameObject.AddComponent<AudioSource>();
         // The furniture window is one object, shared by FurnitureUtils and the toilet door's check.
@@ -60,35 +60,35 @@ public static partial class Scenes
         CameraAndEvents();
         BrushingTeethRoom room = Make<BrushingTeethRoom>("BrushingTeethRoom");
         room.gameObject.AddComponent<AudioSource>();
-        room.animatorCharacter = Make<Animator>("Character");
+        room.animatorCharacter = Clothes(Make<Animator>("Character"));
         room.animatorCharacter.Play("BrushingTeeth");
     }
 
     static void BedRoom()
     {
         Hud();
-        Pet(Constants.SLEEPING_IDLE);
+        Clothes(Pet(Constants.SLEEPING_IDLE));
         Make<BedRoom>("BedRoom").gameObject.AddComponent<AudioSource>();
     }
 
     static void Gym()
     {
         Hud();
-        Pet(Constants.IDLE);
+        Clothes(Pet(Constants.IDLE));
         Make<GymRoom>("GymRoom");
     }
 
     static void Playground()
     {
         Hud();
-        Pet(Constants.IDLE);
+        Clothes(Pet(Constants.IDLE));
         Make<PlaygroundRoom>("PlaygroundRoom");
     }
 
     static void Stage()
     {
         Hud();
-        Pet(Constants.IDLE);
+        Clothes(Pet(Constants.IDLE));
         Make<StageRoom>("StageRoom");
     }
 

@@ -126,13 +126,14 @@ public static partial class Scenes
         return character;
     }
 
-    /// <summary>The wardrobe's category objects on the pet and WardrobeUtils, which dresses it.</summary>
-    static void Clothes(Character pet)
+    /// <summary>The wardrobe's category objects on the pet and WardrobeUtils, which dresses it; returns the pet.</summary>
+    static T Clothes<T>(T pet) where T : Component
     {
         foreach (string category in new[] { "Costumes", "Outfit", "Hats", "Hair", "Glasses", "Footwear", "Wings" })
             new GameObject(category).transform.SetParent(pet.transform, false);
         // Wings prefabs go under head; the wardrobe empties and the shower hides the object named "Wings": one object.
         Make<WardrobeUtils>("WardrobeUtils").head = pet.transform.Find("Wings").gameObject;
+        return pet;
     }
 
     static void Hit(GameObject pet, string name, float x, float y)

@@ -93,6 +93,8 @@ public class KitchenShopWardrobeTests : Play
         Run("press WardrobeUtils.OnButton_Back", "frames 2");
         Assert.Equal(Constants.BATHROOM, Scene);
         Assert.Equal("Cowboy Hat(Clone)", Go("Hats").transform.GetChild(0).name);
+        Run("load " + Constants.LIVINGROOM);
+        Assert.Equal("Cowboy Hat(Clone)", Go("Hats").transform.GetChild(0).name);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Heyzap ads SDK (Heyzap.HZIncentivizedAd): available after Fetch; Show prints a line and reports "show", "incentivized_result_complete", "hide".
+// Stand-in for the Heyzap ads SDK (Heyzap.HZIncentivizedAd): available after Fetch until shown; Show prints a line and reports "show", "incentivized_result_complete", "hide".
 using System;
 
 namespace Heyzap
@@ -27,6 +27,7 @@ namespace Heyzap
 
         public static void Show()
         {
+            fetched = false;
             Console.WriteLine("[Ad] Heyzap incentivized video shown");
             listener?.Invoke("show", "default");
             listener?.Invoke("incentivized_result_complete", "default");
