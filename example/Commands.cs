@@ -46,6 +46,8 @@ public static class Commands
                     Input.HostPointerUp();
                     EngineHost.Frame();
                     break;
+                case "pause": EngineHost.Pause(true); break;
+                case "resume": EngineHost.Pause(false); EngineHost.Frame(); break;
                 case "prefs":
                     foreach (var p in EngineHost.Prefs().OrderBy(p => p.Key, StringComparer.Ordinal))
                         Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, inv));

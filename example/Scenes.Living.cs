@@ -72,7 +72,9 @@ public static partial class Scenes
         SpriteRenderer background = Make<SpriteRenderer>("StretchImage", helpers);
         background.sprite = Blank(100);
         background.gameObject.AddComponent<StretchImage>();
-        Make<HorizontalLayoutGroup>("LayoutFixer", helpers).gameObject.AddComponent<LayoutFixer>();
+        GameObject fixer = Make<RectTransform>("LayoutFixer", helpers).gameObject;
+        fixer.AddComponent<HorizontalLayoutGroup>();
+        fixer.AddComponent<LayoutFixer>();
         Make<FingerMove>("FingerMove", helpers);
         Make<Button>("FingerTarget", helpers).interactable = false;
         Make<Ball>("Ball", helpers).brokenGlass = Hidden("brokenGlass", helpers);

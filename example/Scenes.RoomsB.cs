@@ -96,9 +96,13 @@ public static partial class Scenes
     {
         CameraAndEvents();
         GameObject scene = new GameObject("GrownUpTransformation");
-        scene.AddComponent<Animator>();
+        // The clip's events, within the 11 s before the fade: the stars burst, the pet grows up, the stars stop.
+        Animator animator = scene.AddComponent<Animator>();
+        animator.HostEvent("Start", 3, "AnimationEventSuperEmiter");
+        animator.HostEvent("Start", 4, "ChangeCharacter");
+        animator.HostEvent("Start", 8, "StopEmmiting");
         scene.AddComponent<ParticleSystem>();
         scene.AddComponent<AudioSource>();
-        scene.AddComponent<GrownUpTransformation>();
+        scene.AddComponent<GrownUpTransformation>().grownUp = Hidden("grownUp", scene);
     }
 }

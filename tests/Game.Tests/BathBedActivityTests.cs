@@ -121,7 +121,11 @@ public class BathBedActivityTests : Play
         Run("press GymRoom.OnButton_Abs", "wait 2");
         Assert.Equal(Constants.GROWNUP, Scene);
         Assert.Equal(Constants.GYMROOM, PlayerPrefs.GetString(Constants.LAST_LOAD_SCENE));
-        Run("wait 13");
+        Assert.False(Active("grownUp"));
+        Run("wait 5");
+        Assert.True(Active("grownUp"));
+        Assert.False(Active("baby"));
+        Run("wait 8");
         Assert.Equal(Constants.GYMROOM, Scene);
     }
 

@@ -1,6 +1,5 @@
 // Jobs 41-44: the debug scene's Test and Screenshot, notification and connectivity, decorations and helpers.
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
@@ -77,7 +76,6 @@ public class DebugTests : Play
         Assert.NotEqual(Color.white, Find<Text>("TextColor").color);
         Assert.Equal("View1", EngineHost.Find("SimpleActivatorMenu").GetComponentInChildren<GUIText>().text);
         Assert.Equal(100, EngineHost.Find("SmoothFollow").transform.position.x);
-        typeof(LayoutFixer).GetMethod("OnRectTransformDimensionsChange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<LayoutFixer>("LayoutFixer"), null);
         Assert.Equal(5, Find<HorizontalLayoutGroup>("LayoutFixer").padding.bottom);
         Run("press FingerMove.MoveToObject FingerTarget");
         Assert.True(Find<Button>("FingerTarget").interactable);

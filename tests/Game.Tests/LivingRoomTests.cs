@@ -35,6 +35,22 @@ public class LivingRoomTests : Play
     }
 
     [Fact]
+    public void SplashPermissionDenied_ShowsThePanel_OkOpensSettings_AndItAsksAgainOnReturn()
+    {
+        // Denied when the splash asks at the start; then granted in the settings screen.
+        System.Environment.SetEnvironmentVariable("ANDROID_PERMISSIONS", "deny");
+        Start();
+        System.Environment.SetEnvironmentVariable("ANDROID_PERMISSIONS", null);
+        Run("wait 6");
+        Assert.Equal(Vector3.one, EngineHost.Find("panelPermissions").transform.localScale);
+        Assert.Equal(Vector3.zero, EngineHost.Find("btnNext").transform.localScale);
+        Assert.Contains("startActivity", Output("press Hide_Splash.OnButton_OK", "wait 1", "pause"));
+        Assert.Equal(Vector3.zero, EngineHost.Find("panelPermissions").transform.localScale);
+        Assert.Contains("permission granted", Output("resume", "wait 6"));
+        Assert.Equal(Vector3.one, EngineHost.Find("btnNext").transform.localScale);
+    }
+
+    [Fact]
     public void SplashHint_ChangesOnEachPress()
     {
         Start();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (the player that hosts the game): the host's scene table, frames, PlayerPrefs file and reset.
+// Stand-in for Unity's engine (the player that hosts the game): the host's scene table, frames, the app's pause and resume, PlayerPrefs file and reset.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -16,6 +16,7 @@ namespace UnityEngine
         public static void Frame() { EngineLoop.Frame(); }
         public static void Frames(int n) { for (int i = 0; i < n; i++) EngineLoop.Frame(); }
         public static void Seconds(float s) { Frames((int)Math.Round(s / Time.Step)); }
+        public static void Pause(bool pause) { EngineLoop.Broadcast("OnApplicationPause", pause); }
         public static SortedDictionary<string, object> Prefs() { return PlayerPrefs.Copy(); }
 
         public static GameObject Find(string name)

@@ -91,7 +91,13 @@ namespace UnityEngine
         internal static void WakeBehaviour(MonoBehaviour mb)
         {
             if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
-            if (mb.enabled && !mb.enabledCalled && !mb.destroyed && mb.go.activeInHierarchy) { mb.enabledCalled = true; Call(mb, "OnEnable"); }
+            if (mb.enabled && !mb.enabledCalled && !mb.destroyed && mb.go.activeInHierarchy)
+            {
+                mb.enabledCalled = true;
+                Call(mb, "OnEnable");
+                // A UI object is laid out as it is enabled.
+                if (mb.go.transform is RectTransform) Call(mb, "OnRectTransformDimensionsChange");
+            }
         }
         internal static void WakeObject(GameObject g)
         {

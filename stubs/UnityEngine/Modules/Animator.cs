@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator with no controller asset: stored parameters, an entry state, 1 s triggers, bool states, layer weights.
+// Stand-in for Unity's Animator with no controller asset: stored parameters, an entry state, 1 s triggers, bool states, layer weights, and the animation events a builder gives a state (a trigger's state lasts to its last event).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,9 +27,20 @@ namespace UnityEngine
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
         string entry;
+        List<(string state, float time, string method)> events = new List<(string, float, string)>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public string HostStateName { get { return L(0).state; } }
+
+        /// <summary>The host's part: a clip event, sent to the object's behaviours when the state reaches the time.</summary>
+        public void HostEvent(string state, float time, string method) { events.Add((state, time, method)); }
+
+        float Length(string state)
+        {
+            float length = 1f;
+            foreach (var e in events) if (e.state == state) length = Mathf.Max(length, e.time);
+            return length;
+        }
 
         Layer L(int i)
         {
@@ -71,7 +82,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             Layer l = L(layer);
-            return new AnimatorStateInfo { name = l.state, length = 1f };
+            return new AnimatorStateInfo { name = l.state, length = Length(l.state) };
         }
 
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo(); }
@@ -80,8 +91,11 @@ namespace UnityEngine
         {
             foreach (Layer l in layers.Values)
             {
+                float was = l.time;
                 l.time += Time.deltaTime;
-                if (l.returns && l.time >= 1f) { l.state = entry; l.time = 0; l.returns = false; }
+                foreach (var e in events)
+                    if (e.state == l.state && e.time > was && e.time <= l.time) EngineLoop.SendMessage(go, e.method);
+                if (l.returns && l.time >= Length(l.state)) { l.state = entry; l.time = 0; l.returns = false; }
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW and Android bridge (AndroidJavaClass/Object): no network and no Android here; each call prints one line and answers plainly.
+// Stand-in for Unity's WWW and Android bridge (AndroidJavaClass/Object): no network and no Android here; each call prints one line and answers plainly (SDK_INT as a current device, a string constant with its name).
 using System;
 using System.Collections;
 using System.Linq;
@@ -52,7 +52,12 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
         public void CallStatic(string methodName, params object[] args) { Print(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
-        public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName, null); }
+        public T GetStatic<T>(string fieldName)
+        {
+            T value = Answer<T>(fieldName, null);
+            if (fieldName == "SDK_INT") return (T)(object)34;
+            return typeof(T) == typeof(string) ? (T)(object)fieldName : value;
+        }
         public void Dispose() { }
     }
 
