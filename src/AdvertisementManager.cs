@@ -609,6 +609,10 @@ public class AdvertisementManager : MonoBehaviour
     {
         DestroyAdmobInterstitial_1();
         RequestAdmobInterstitial_1();
+        if (adMob_Banner != null)
+        {
+            adMob_Banner.Destroy();
+        }
         RequestAdMobBanner();
         RequestAdmobReward_1();
     }
@@ -637,6 +641,7 @@ public class AdvertisementManager : MonoBehaviour
         {
             action(true);
         }
+        www.Dispose();
     }
     #endregion CheckInternetConnection
 

@@ -132,8 +132,7 @@ public class FoodShop : MonoBehaviour
         List<InventoryFood> babyFoodCategoryList = inventoryFoodList.itemList.FindAll(x => x.foodCategory == "BabyFood");
         for (int i = 0; i < babyFoodCategoryList.Count; i++)
         {
-            // Extra items beyond the button count end the whole method, so later categories stay
-            // unfilled.
+            // Extra items beyond the button count get no button; the next category is filled still.
             if (i <= buttonsBabyFood.Length - 1)
             {
                 buttonsBabyFood[i].GetComponentInChildren<Button>().image.sprite = babyFoodCategoryList[i].spriteFood;
@@ -142,7 +141,7 @@ public class FoodShop : MonoBehaviour
             }
             else
             {
-                return;
+                break;
             }
         }
 
@@ -158,7 +157,7 @@ public class FoodShop : MonoBehaviour
             }
             else
             {
-                return;
+                break;
             }
         }
 
@@ -175,7 +174,7 @@ public class FoodShop : MonoBehaviour
             }
             else
             {
-                return;
+                break;
             }
         }
 
@@ -191,7 +190,7 @@ public class FoodShop : MonoBehaviour
             }
             else
             {
-                return;
+                break;
             }
         }
 
@@ -317,13 +316,13 @@ public class FoodShop : MonoBehaviour
     /// </summary>
     public void OnButton_BuyFood()
     {
-        PlayBuySound();
         float duration = 1.25f;
 
         // Relies on the clicked button being the selected object and carrying a Food component.
         GameObject selectedItem = EventSystem.current.currentSelectedGameObject;
         if (PlayerPrefs.GetInt(Constants.COINS) >= selectedItem.GetComponent<Food>().price)
         {
+            PlayBuySound();
             PlayerPrefs.SetInt(Constants.COINS, PlayerPrefs.GetInt(Constants.COINS) - selectedItem.GetComponent<Food>().price);
             textCoins.text = PlayerPrefs.GetInt(Constants.COINS).ToString();
             // Stock is stored under the food name itself, so the name must be unique across

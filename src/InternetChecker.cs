@@ -36,5 +36,6 @@ public class InternetChecker : MonoBehaviour
 		{
 			action (true);
 		}
+		www.Dispose ();
 	}
 }

@@ -123,6 +123,10 @@ public class LevelsRoom : MonoBehaviour
                                 imageUnlockedItem[indexImage].sprite = spriteWardrobeOutfit;
                                 break;
                             
+                            case "Costumes":
+                                imageUnlockedItem[indexImage].sprite = spriteWardrobeCostumes;
+                                break;
+
                             case "Skins":
                                 imageUnlockedItem[indexImage].sprite = spriteWardrobeSkins;
                                 break;

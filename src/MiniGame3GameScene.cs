@@ -61,6 +61,7 @@ public class MiniGame3GameScene : MonoBehaviour
 
 	private float _timeElapsed;
 	private MiniGame3Shape shape;
+	private Coroutine sideMoveCoroutine;
 
 	void Start()
 	{
@@ -146,7 +147,7 @@ public class MiniGame3GameScene : MonoBehaviour
 
 		if (isLeftButtonPressed || isRightButtonPressed) {
 			shape.moveShapeOnSide (side);
-			StartCoroutine (moveShapeOnSide (side));
+			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (side));
 		}
 	}
 
@@ -180,7 +181,10 @@ public class MiniGame3GameScene : MonoBehaviour
 			shape.moveShapeOnSide (1);
 			isLeftButtonPressed = true;
 
-			StartCoroutine (moveShapeOnSide (1));
+			// A new press ends the previous auto-repeat, so only one runs, in the new direction.
+			if (sideMoveCoroutine != null)
+				StopCoroutine (sideMoveCoroutine);
+			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (1));
 		}
 	}
 
@@ -193,7 +197,9 @@ public class MiniGame3GameScene : MonoBehaviour
 			shape.moveShapeOnSide (2);
 			isRightButtonPressed = true;
 
-			StartCoroutine (moveShapeOnSide (2));
+			if (sideMoveCoroutine != null)
+				StopCoroutine (sideMoveCoroutine);
+			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (2));
 		}
 	}
 

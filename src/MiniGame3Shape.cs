@@ -102,8 +102,8 @@ public class MiniGame3Shape : MonoBehaviour {
 	}
 
 	public bool rotate() {
-		// Type 3 is the 2x2 block, which does not rotate.
-		if (shapeType == 3) {
+		// Type 3 is the 2x2 block, which does not rotate; nor does anything while no piece is falling.
+		if (shapeType == 3 || shapeObjects.Count != 4) {
 			return false;
 		}
 
@@ -326,9 +326,9 @@ public class MiniGame3Shape : MonoBehaviour {
 
 	private void setNextShape() {
 		// The float overload of Random.Range can return the max value, but it rarely does. The
-		// cast usually gives a color of 0..5 and a type of 1..6.
+		// cast usually gives a color of 0..5; the int overload gives a type of 1..7.
 		nextShapeColor = (int)Random.Range(0f, 6f);
-		nextShapeType = (int)Random.Range(1f, 7f);
+		nextShapeType = Random.Range(1, 8);
 		// Preview sprites are indexed from 0, so type 1 uses sprite 0.
 		this.nextShapeObject.GetComponent<UnityEngine.UI.Image>().sprite = MiniGame3GameScene.instance.spriteShapes[this.nextShapeType - 1];
 	}

@@ -355,7 +355,7 @@ public class MiniGame4GameManager : MonoBehaviour
         {
             scoreCofactor = 20;
         }
-        else if (timer <= 330)
+        else
         {
             scoreCofactor = 10;
         }

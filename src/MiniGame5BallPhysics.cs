@@ -66,7 +66,7 @@ public class MiniGame5BallPhysics : MonoBehaviour
         Vector3 direction = (suckTransform.position - this.transform.position).normalized;
         float suckStrenght = 2f;
 
-        rigid.velocity = this.transform.position + (direction / suckStrenght) * rigid.velocity.magnitude;
+        rigid.velocity = (direction / suckStrenght) * rigid.velocity.magnitude;
     }
 
     private void Die()

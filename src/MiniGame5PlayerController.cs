@@ -91,7 +91,7 @@ public class MiniGame5PlayerController : MonoBehaviour
         }
         else
         {
-            if (MiniGame5BallPhysics.instance.transform.position.z >= 0)
+            if (MiniGame5BallPhysics.instance.transform.position.y >= 0)
             {
                 target = getOutFieldTarget();
             }

@@ -16,5 +16,6 @@ public class NotificationManager : MonoBehaviour
     {
         AndroidJavaObject alarmReceiver = new AndroidJavaObject("com.myawesomenotifications.AlarmReceiver");
         alarmReceiver.CallStatic("setNotification", ID, title, description, delayInMinutes);
+        alarmReceiver.Dispose();
     }
 }

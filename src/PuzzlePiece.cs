@@ -19,7 +19,8 @@ public class PuzzlePiece : MonoBehaviour
     bool updatePosition = false;
     public PuzzleGameManager puzzleGameManager;
     /// <summary>
-    /// OnMouseUp tests this last drag point, not the release point.
+    /// OnMouseUp tests this last drag point (the grab point until the piece is dragged), not the
+    /// release point.
     /// </summary>
     Vector3 newPos; //Used for creating an offset in the piece to the touchArea
     Vector3 originalPosition;
@@ -41,6 +42,7 @@ public class PuzzlePiece : MonoBehaviour
 
         Vector3 myPosition = Camera.main.WorldToScreenPoint(transform.position);
         myTouchposition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, myPosition.z));
+        newPos = myTouchposition;
 
         GetComponent<Collider2D>().enabled = false;
         // Raised by one while held; OnMouseUp lowers it again.

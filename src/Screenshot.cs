@@ -97,7 +97,7 @@ public class Screenshot : MonoBehaviour
             // Z advances the number first, then writes to a bare file name resolved against the
             // process working directory.
             startNumber += 1;
-            SaveScreenshotToFile(startNumber + ".png");
+            Destroy(SaveScreenshotToFile(startNumber + ".png"));
             PlayerPrefs.SetInt("StartNumberzaScreenshotove", startNumber);
         }
     }
@@ -109,7 +109,7 @@ public class Screenshot : MonoBehaviour
             timescale += 1;
             Debug.Log("Time Scale is: " + timescale);
         }
-        if (Input.GetKeyDown("-"))
+        if (Input.GetKeyDown("-") && timescale > 0)
         {
 
             timescale -= 1;
@@ -117,7 +117,7 @@ public class Screenshot : MonoBehaviour
 
         }
 
-        // Applied every frame, so speed changes in whole steps starting from 1.
+        // Applied every frame, so speed changes in whole steps starting from 1, and not below 0.
         Time.timeScale = timescale;
     }
 

@@ -21,6 +21,7 @@ public class ShowerTouchFollower : MonoBehaviour
     public bool isSoapClear = true;
 
     private Coroutine layerWeight;
+    private Coroutine moveToPosition;
     private bool isCoroutineRunning;
 
 
@@ -33,6 +34,9 @@ public class ShowerTouchFollower : MonoBehaviour
     }
     private void OnMouseDown()
     {
+        // A head grabbed while it slides home stops sliding, so it follows only the pointer.
+        if (moveToPosition != null)
+            StopCoroutine(moveToPosition);
         ShowerWater.GetComponent<ParticleSystem>().Play();
         Character.instance.PlayAnimation(Constants.BATHING);
         if (PlayerPrefs.GetInt(Constants.SOUND) == 1)
@@ -136,7 +140,7 @@ public class ShowerTouchFollower : MonoBehaviour
         // StopEmitting lets drops already in the air finish.
         ShowerWater.GetComponent<ParticleSystem>().Stop(false, ParticleSystemStopBehavior.StopEmitting);
 
-        StartCoroutine(MoveToPosition());
+        moveToPosition = StartCoroutine(MoveToPosition());
     }
 
 

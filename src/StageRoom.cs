@@ -142,9 +142,9 @@ public class StageRoom : MonoBehaviour
         Character.instance.PlayCharacterSound(AudioManager.instance.dance);
         yield return new WaitForSeconds(.15f);
         imageFade.CrossFadeAlpha(0, .1f, true);
-        // Subtracts the 0.25 s waited since the sound started, so the second play begins as the
+        // Subtracts the 0.15 s waited since the sound started, so the second play begins as the
         // first ends.
-        yield return new WaitForSeconds(AudioManager.instance.dance.length - .25f);
+        yield return new WaitForSeconds(AudioManager.instance.dance.length - .15f);
         Character.instance.PlayCharacterSound(AudioManager.instance.dance);
         yield return new WaitForSeconds(AudioManager.instance.dance.length);
         if (PlayerPrefs.GetFloat(Constants.STAGEROOM_ENERGY) < 95)

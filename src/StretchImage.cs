@@ -12,11 +12,11 @@ public class StretchImage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Bounds are read at the current scale, so scale is reset afterwards and a sprite already
-        // scaled in the scene is measured larger or smaller.
+        // Bounds are read at the current scale, so scale is reset first and a sprite already
+        // scaled in the scene is measured at its own size.
+        transform.localScale = new Vector3(1, 1, 1);
         width = GetComponent<SpriteRenderer>().bounds.size.x;
         height = GetComponent<SpriteRenderer>().bounds.size.y;
-        transform.localScale = new Vector3(1, 1, 1);
 
         float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
         // Example: orthographic size 5 on a 1080x1920 portrait screen gives 10 world units high

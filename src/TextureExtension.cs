@@ -101,6 +101,8 @@ public static class TextureExtension
         byte[] bdr = new byte[tex.Length];
 
         Color bkg = aBorderColor;
+        if (tex[aX + aY * w] == bkg)
+            return;
 
         Queue<Point> nodes = new Queue<Point>();
         nodes.Enqueue(new Point(aX, aY));
@@ -110,9 +112,9 @@ public static class TextureExtension
             Point current = nodes.Dequeue();
             for (int i = current.x; i < w; i++)
             {
-                // Every colour except the border colour is filled, so a start pixel of the border
-                // colour paints nothing, and a region not closed off by that colour spreads to the
-                // texture edges.
+                // Every colour except the border colour is filled (a start pixel of the border colour
+                // returns above, painting nothing), and a region not closed off by that colour
+                // spreads to the texture edges.
                 if (bdr[i + current.y * w] > 0 || tex[i + current.y * w] == bkg)
                     break;
                 tex[i + current.y * w] = aFillColor;

@@ -92,9 +92,12 @@ public class MiniGames123Tests : Play
     public void Job33_MiniGame3ClearsTwoRowsScoresAndPaysAtGameOver()
     {
         Start(Constants.MINI_GAME_3);
-        UnityEngine.Random.InitState(56502); // I, I, I, I, O, O
+        UnityEngine.Random.InitState(369035); // I, I, I, I, O, O, L
         Run("frames 2", "press MiniGame3UIManager.OnButton_Play");
-        DropPieces(-3, 1, -3, 1, 4, 6);
+        DropPieces(-3, 1, -3, 1, 4);
+        // Every type of the shape table is rolled, the last (L) too.
+        Assert.Equal("L", Find<UnityEngine.UI.Image>("nextShape").sprite.name);
+        DropPieces(6);
         Run("wait 1");
         // Level x 10 x rows cleared at once.
         Assert.Equal(20, MiniGame3GameScene.instance.currentScore);
@@ -105,6 +108,18 @@ public class MiniGames123Tests : Play
         Assert.Equal("20", Find<UnityEngine.UI.Text>("highScoreText").text);
         Assert.Equal(30f, Energy);
         Assert.Equal(5, Xp);
+    }
+
+    // Rule: a side press ends the previous side's auto-repeat, so the piece goes on only in the new direction.
+    [Fact]
+    public void MiniGame3_NewSidePressEndsTheOldAutoRepeat()
+    {
+        Start(Constants.MINI_GAME_3);
+        Run("frames 2", "press MiniGame3UIManager.OnButton_Play", "wait 1.8");
+        float x = EngineHost.Find("generatedObjects").GetComponentsInChildren<MiniGame3Box>().Min(b => b._index.x);
+        Run("down 60 100", Mg3 + "OnButton_Left", "up", "down 60 100", Mg3 + "OnButton_Right", "wait 1", "up");
+        // One step left, one right, then three repeats right at 0.3 s each.
+        Assert.Equal(x + 3, EngineHost.Find("generatedObjects").GetComponentsInChildren<MiniGame3Box>().Min(b => b._index.x));
     }
 
     [Fact]
@@ -141,6 +156,25 @@ public class MiniGames123Tests : Play
         Assert.Equal(5, Xp);
         Assert.Equal(1000, PlayerPrefs.GetInt("MiniGame1BestDistance"));
         Assert.Equal("1000M", Find<UnityEngine.UI.Text>("distanceBest").text);
+    }
+
+    // Rule: Escape pauses and resumes a run, the sub's animation with it; a revive left unused pays the run when its countdown ends.
+    [Fact]
+    public void MiniGame1EscapeResumesAndAnUnusedRevivePaysAtTheEnd()
+    {
+        PlayerPrefs.SetInt("MiniGame1Revive", 1);
+        Start(Constants.MINI_GAME_1);
+        Run(Gui + "OnPlayButtonClicked", "tap 400 600", "key Escape");
+        Assert.True(Active("pausePanel") && !Find<Animator>("Sub").enabled);
+        Run("key Escape");
+        Assert.True(!Active("pausePanel") && Find<Animator>("Sub").enabled);
+        Run("wait 6");
+        Assert.True(Active("ReviveIcon"));
+        Run("wait 4");
+        Assert.True(Active("pausePanel") && !Active("ReviveIcon"));
+        Assert.Equal(5, Xp);
+        Assert.Equal(30f, Energy);
+        Assert.Equal(1, PlayerPrefs.GetInt("MiniGame1Revive"));
     }
 
     // Rule: mini-game 2's best is saved only when beaten.

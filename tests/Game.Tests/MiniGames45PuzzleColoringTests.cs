@@ -58,7 +58,7 @@ public class MiniGames45PuzzleColoringTests : Play
         Start(Constants.MINI_GAME_5);
         Run("frames 1", "press MiniGame5UIManager.OnButton_Play", "press MiniGame5UIManager.OnButton_Ai", "press MiniGame5UIManager.OnButton_Easy", "down 0 -3.5");
         Rigidbody ball = Find<Rigidbody>("Ball");
-        int returned = 0, saved = 0, walls = 0;
+        int returned = 0, saved = 0, walls = 0, sucked = 0;
         // The player keeps the paddle's left end under the ball, so the ball goes back up at an angle.
         for (int f = 0; f < 3000 && !Active("gameOverPanel"); f++)
         {
@@ -68,8 +68,10 @@ public class MiniGames45PuzzleColoringTests : Play
             if (v.y < 0 && ball.velocity.y > 0 && p.y < 0) returned++;
             if (v.y > 0 && ball.velocity.y < 0 && p.y > 0) saved++;
             if (v.x * ball.velocity.x < 0 && Mathf.Abs(p.x) > 4) walls++;
+            // A goal pulls the ball toward its middle at half its speed.
+            if (Mathf.Abs(p.y) > 4.5f && v.magnitude > 0 && Mathf.Abs(ball.velocity.magnitude - v.magnitude / 2) < 0.01f) sucked++;
         }
-        Assert.True(returned > 0 && saved > 0 && walls > 0);
+        Assert.True(returned > 0 && saved > 0 && walls > 0 && sucked > 0);
         Assert.Equal("Player Won", Find<Text>("gameOverText").text);
         Assert.Equal("6", Find<Text>("player1Score").text);
         Assert.Equal(2, Coins);
@@ -137,9 +139,9 @@ public class MiniGames45PuzzleColoringTests : Play
         Assert.Equal(5000, PlayerPrefs.GetInt("MiniGame4HighScoreForEASY"));
     }
 
-    // Rule: mini-game 4 scores only matching pairs; a miss turns both tiles back.
+    // Rule: mini-game 4 scores only matching pairs; a miss turns both tiles back; a pair found after 330 s of play is worth the least, 10.
     [Fact]
-    public void MiniGame4_Miss_ScoresNothingAndHidesTiles()
+    public void MiniGame4_Miss_ScoresNothingAndHidesTiles_SlowPairScoresTen()
     {
         Start(Constants.MINI_GAME_4);
         Run("frames 1", "press MiniGame4UIManager.OnButton_Play", "press MiniGame4UIManager.OnButton_Easy", "wait 3.5");
@@ -150,6 +152,10 @@ public class MiniGames45PuzzleColoringTests : Play
         Assert.Equal(0, Find<MiniGame4GameManager>("MiniGame4GameManager").score);
         Assert.Equal(a.ImageId0, a.GetComponent<SpriteRenderer>().sprite);
         Assert.False(a.isDisplayed || b.isDisplayed);
+        var c = tiles.First(t => t != a && t.ImageId == a.ImageId);
+        Run("wait 340", "tap " + At(a.transform.position.x, a.transform.position.y), "tap " + At(c.transform.position.x, c.transform.position.y), "wait 1.2");
+        Assert.True(int.Parse(Find<Text>("timerText").text) > 330);
+        Assert.Equal(10, Find<MiniGame4GameManager>("MiniGame4GameManager").score);
     }
 
     // Rule: mini-game 5 in two-player mode counts each side's goals and names player 2 on the top side's sixth.

@@ -45,5 +45,9 @@ namespace GoogleMobileAds.Api
         public void Hide()
         {
         }
+
+        public void Destroy()
+        {
+        }
     }
 }

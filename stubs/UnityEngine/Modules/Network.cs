@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class WWW : IEnumerator
+    public class WWW : IEnumerator, IDisposable
     {
         readonly int startFrame;
         public bool isDone { get { return Time.frameCount > startFrame; } }
@@ -20,6 +20,7 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return !isDone; }
         public void Reset() { }
+        public void Dispose() { }
     }
 
     public class AndroidJavaObject : IDisposable
