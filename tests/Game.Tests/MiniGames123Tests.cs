@@ -116,10 +116,11 @@ public class MiniGames123Tests : Play
     {
         Start(Constants.MINI_GAME_3);
         Run("frames 2", "press MiniGame3UIManager.OnButton_Play", "wait 1.8");
-        float x = EngineHost.Find("generatedObjects").GetComponentsInChildren<MiniGame3Box>().Min(b => b._index.x);
+        float Left() => EngineHost.Find("generatedObjects").GetComponentsInChildren<MiniGame3Box>().Min(b => b._index.x);
+        float x = Left();
         Run("down 60 100", Mg3 + "OnButton_Left", "up", "down 60 100", Mg3 + "OnButton_Right", "wait 1", "up");
         // One step left, one right, then three repeats right at 0.3 s each.
-        Assert.Equal(x + 3, EngineHost.Find("generatedObjects").GetComponentsInChildren<MiniGame3Box>().Min(b => b._index.x));
+        Assert.Equal(x + 3, Left());
     }
 
     [Fact]
