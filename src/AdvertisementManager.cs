@@ -370,14 +370,14 @@ public class AdvertisementManager : MonoBehaviour
 
         // Lifts the overlay with the delayed fade once Heyzap hides its ad, matching the dim set
         // in ShowHeyzapInterstitial.
-        Heyzap.HZInterstitialAd.AdDisplayListener listener2 = delegate (string adState, string adTag)
+        Heyzap.HZInterstitialAd.AdDisplayListener interstitialListener = delegate (string adState, string adTag)
         {
             if (adState.Equals("hide"))
             {
                 FadeOut(true);
             }
         };
-        Heyzap.HZInterstitialAd.SetDisplayListener(listener2);
+        Heyzap.HZInterstitialAd.SetDisplayListener(interstitialListener);
     }
 
     private bool ShowHeyzapInterstitial()
@@ -479,7 +479,7 @@ public class AdvertisementManager : MonoBehaviour
             {
                 for (int i = 0; i < numberOfAds; i++)
                 {
-                    byte[] myByteBytes = buttonImageDictionaryClass.CallStatic<byte[]>("getAdsButtonImage", i);
+                    byte[] imageBytes = buttonImageDictionaryClass.CallStatic<byte[]>("getAdsButtonImage", i);
                     long adId = buttonImageDictionaryClass.CallStatic<long>("getAdsID", i);
                     // Yields a frame per ad so that decoding many images does not stall a single
                     // frame.
@@ -488,7 +488,7 @@ public class AdvertisementManager : MonoBehaviour
                     // size. The sprite covers the whole texture, with its pivot at the bottom-left
                     // corner.
                     texture = new Texture2D(128, 128, TextureFormat.BGRA32, false);
-                    texture.LoadImage(myByteBytes);
+                    texture.LoadImage(imageBytes);
                     sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
                     adList.Add(new AdClass(adId, sprite));
                 }

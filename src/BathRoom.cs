@@ -138,13 +138,13 @@ public class BathRoom : MonoBehaviour
         SceneManager.LoadScene(Constants.BRUSHING_ROOM);
     }
 
-    void disableActivateChildObjects(GameObject parentObject,bool doThis)
+    void disableActivateChildObjects(GameObject parentObject,bool active)
     {
         // Only direct children are toggled; the parent and any deeper descendants keep their own
         // active state.
         for (int i = parentObject.transform.childCount - 1; i >= 0; i--)
         {
-            parentObject.transform.GetChild(i).gameObject.SetActive(doThis);
+            parentObject.transform.GetChild(i).gameObject.SetActive(active);
         }
     }
 
