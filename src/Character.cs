@@ -149,9 +149,9 @@ public class Character : MonoBehaviour
                 {
                     List<string> animations = new List<string>();
                     List<AudioClip> sounds = new List<AudioClip>();
-                    List<string> str = new List<string>();
-                    if (PlayerPrefs.GetFloat(Constants.KITCHENROOM_ENERGY) < 30) { animations.Add(Constants.HUNGRY); sounds.Add(AudioManager.instance.hunger); str.Add("I am hungry.Feed me"); }
-                    if (PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY) < 30) { animations.Add(Constants.DISSATISFACTION); sounds.Add(AudioManager.instance.dissatisfaction); str.Add("Let’s have fun"); }
+                    List<string> dialogues = new List<string>();
+                    if (PlayerPrefs.GetFloat(Constants.KITCHENROOM_ENERGY) < 30) { animations.Add(Constants.HUNGRY); sounds.Add(AudioManager.instance.hunger); dialogues.Add("I am hungry.Feed me"); }
+                    if (PlayerPrefs.GetFloat(Constants.LIVINGROOM_ENERGY) < 30) { animations.Add(Constants.DISSATISFACTION); sounds.Add(AudioManager.instance.dissatisfaction); dialogues.Add("Let’s have fun"); }
                     if (PlayerPrefs.GetFloat(Constants.BATHROOM_ENERGY) < 30)
                     {
                         // Range with ints excludes 100, so this picks from 0 to 99. The 50 odd
@@ -159,14 +159,14 @@ public class Character : MonoBehaviour
                         // even split.
                         if (UnityEngine.Random.Range(0, 100) % 2 != 0)
                         {
-                            animations.Add(Constants.TOILET); sounds.Add(AudioManager.instance.goToToilet); str.Add("Take me to toilet");
+                            animations.Add(Constants.TOILET); sounds.Add(AudioManager.instance.goToToilet); dialogues.Add("Take me to toilet");
                         }
                         else
                         {
-                            animations.Add(Constants.DIRTY_TEETH); sounds.Add(AudioManager.instance.dirtyTeeth); str.Add("Brush my teeth");
+                            animations.Add(Constants.DIRTY_TEETH); sounds.Add(AudioManager.instance.dirtyTeeth); dialogues.Add("Brush my teeth");
                         }
                     }
-                    if (PlayerPrefs.GetFloat(Constants.BEDROOM_ENERGY) < 30) { animations.Add(Constants.YAWNING); sounds.Add(AudioManager.instance.yawn); str.Add("Put me to bed, I am sleepy!"); }
+                    if (PlayerPrefs.GetFloat(Constants.BEDROOM_ENERGY) < 30) { animations.Add(Constants.YAWNING); sounds.Add(AudioManager.instance.yawn); dialogues.Add("Put me to bed, I am sleepy!"); }
 
                     // When needs exist, requests alternate with the plain idle animation. The
                     // idle2 branch sets the flag, and only the next timeout may show a need. A
@@ -180,7 +180,7 @@ public class Character : MonoBehaviour
                             int i = UnityEngine.Random.Range(0, animations.Count);
                             PlayAnimation(animations[i]);
                             PlayCharacterSound(sounds[i]);
-                            DialogueBalloon.instance.ShowDialogue(str[i]);
+                            DialogueBalloon.instance.ShowDialogue(dialogues[i]);
                             idle = false;
                         }
                         else
@@ -200,7 +200,7 @@ public class Character : MonoBehaviour
                     }
                     animations.Clear();
                     sounds.Clear();
-                    str.Clear();
+                    dialogues.Clear();
                     // The first timeout is 15 seconds, set in Start. Later ones wait 17 seconds.
                     actionTimeout = 17;
                 }
