@@ -41,9 +41,9 @@ public struct  HSBColor
 		
 		float r = color.r;
 		float g = color.g;
-		float bb = color.b;
+		float b = color.b;
 		
-		float max = Mathf.Max(r, Mathf.Max(g,bb));
+		float max = Mathf.Max(r, Mathf.Max(g,b));
 		
 		// Black returns hue and saturation 0 and skips the division by max below.
 		if (max <= 0)
@@ -51,28 +51,28 @@ public struct  HSBColor
 			return ret;
 		}
 		
-		float min = Mathf.Min(r, Mathf.Min(g,bb));
+		float min = Mathf.Min(r, Mathf.Min(g,b));
 		float dif = max - min;
 		
 		if (max > min)
 		{
 			if (g == max)
 			{
-				ret.h = (bb - r) / dif * 60f + 120f;
+				ret.h = (b - r) / dif * 60f + 120f;
 			}
-			else if (bb == max)
+			else if (b == max)
 			{
 				ret.h = (r - g) / dif * 60f + 240f;
 			}
-			else if (bb > g)
+			else if (b > g)
 			{
 				// Red is the max with blue above green, so the hue falls in 300..360; e.g. (1, 0,
 				// 0.5) gives 330, stored as 0.9167.
-				ret.h = (g - bb) / dif * 60f + 360f;
+				ret.h = (g - b) / dif * 60f + 360f;
 			}
 			else
 			{
-				ret.h = (g - bb) / dif * 60f;
+				ret.h = (g - b) / dif * 60f;
 			}
 			if (ret.h < 0)
 			{

@@ -159,9 +159,9 @@ public class LivingRoom : MonoBehaviour
         buttonSpin.SetActive(true);
         iTween.ScaleTo(panelPrizeReceived, Vector3.zero, 0.35f);
         characterToHide.SetActive(false);
-        foreach (GameObject gameObject in objectsToHide)
+        foreach (GameObject objectToHide in objectsToHide)
         {
-            gameObject.SetActive(false);
+            objectToHide.SetActive(false);
         }
 
         isWheelOfFortunePanelActive = true;
@@ -262,9 +262,9 @@ public class LivingRoom : MonoBehaviour
 
     public void OnButton_SpinAgain()
     {
-        foreach (GameObject gameObject in objectsToHide)
+        foreach (GameObject objectToHide in objectsToHide)
         {
-            gameObject.SetActive(true);
+            objectToHide.SetActive(true);
         }
 
 		// The character stays hidden while the pet sleeps, matching what the room shows when
@@ -286,9 +286,9 @@ public class LivingRoom : MonoBehaviour
 
     public void OnButton_CloseWheelOfFortune()
     {
-        foreach (GameObject gameObject in objectsToHide)
+        foreach (GameObject objectToHide in objectsToHide)
         {
-            gameObject.SetActive(true);
+            objectToHide.SetActive(true);
         }
 
 		if (PlayerPrefs.GetInt (Constants.IS_SLEEPING) == 1) {

@@ -246,12 +246,12 @@ public class WardrobeUtils : MonoBehaviour
     /// Applies the saved footwear unless the given costume/outfit name contains a withBoots entry,
     /// in which case footwear is cleared.
     /// </summary>
-    private void SelectFootwear(string cipelice)
+    private void SelectFootwear(string clothName)
     {
 
         for (int i = 0; i < withBoots.Length; i++)
         {
-            if (cipelice.Contains(withBoots[i]))
+            if (clothName.Contains(withBoots[i]))
             {
                 hasBoots = true;
             }
@@ -599,11 +599,11 @@ public class WardrobeUtils : MonoBehaviour
                 removeChildObjects(clothParentObject);
             }
 
-            int wardrobeType = PlayerPrefs.GetInt("Wardrobe_" + objectName + "_main", 0);
+            int savedIndex = PlayerPrefs.GetInt("Wardrobe_" + objectName + "_main", 0);
 
             ArrayList clothes = clothesGroup.getClothes(objectName);
             
-            Cloth cloth = (Cloth)clothes[wardrobeType];
+            Cloth cloth = (Cloth)clothes[savedIndex];
 
             if (objectName == "Footwear" || objectName == "Hair" || objectName == "Glasses")
             {
