@@ -160,10 +160,10 @@ public class MiniGame1InputManager : MonoBehaviour
     /// <summary>
     /// Checks whether the touch hit a button
     /// </summary>
-    void ButtonPressed(Transform b)
+    void ButtonPressed(Transform hitTransform)
     {
         //Check if collider object is tagged as Button, if not exit the method
-        if (b.tag != "Button")
+        if (hitTransform.tag != "Button")
         {
             // Untagged colliders leave button unset, so the later release takes the player-input
             // path.
@@ -171,7 +171,7 @@ public class MiniGame1InputManager : MonoBehaviour
         }
 
         // The button drops 0.05 world units as press feedback, and ButtonReleased undoes the drop.
-        button = b.transform;
+        button = hitTransform.transform;
         tempPos = button.position;
         tempPos.y -= 0.05f;
         button.position = tempPos;
