@@ -16,7 +16,7 @@ public class MiniGame3Box : MonoBehaviour
     private bool moveDown()
     {
         // Row 0 is the floor. tick returns false there and the index stays put.
-        if (_index.y - 1 < 0)
+        if (_index.y - 1 < MiniGame3Constants.tag_minYGridValue)
         {
             return false;
         }
@@ -31,8 +31,7 @@ public class MiniGame3Box : MonoBehaviour
         // start x 0, index (2,3) gives x 2.5, y 3.5 after the half-size offset.
         float sizeX = transform.GetComponent<BoxCollider>().size.x;
         float sizeY = transform.GetComponent<BoxCollider>().size.y;
-        Vector3 position = new Vector3(_initialPosition.x + sizeX * index.x, _initialPosition.y + sizeY * index.y, depth);
-        return position;
+        return new Vector3(_initialPosition.x + sizeX * index.x, _initialPosition.y + sizeY * index.y, depth);
     }
 
     public void initializePositionAndIndex(Vector3 initialPosition, Vector2 index)

@@ -178,13 +178,13 @@ public class MiniGame3GameScene : MonoBehaviour
 
 			// Side 1 moves left and side 2 moves right, and the repeat coroutine uses the same
 			// values.
-			shape.moveShapeOnSide (1);
+			shape.moveShapeOnSide (MiniGame3Constants.side_left);
 			isLeftButtonPressed = true;
 
 			// A new press ends the previous auto-repeat, so only one runs, in the new direction.
 			if (sideMoveCoroutine != null)
 				StopCoroutine (sideMoveCoroutine);
-			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (1));
+			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (MiniGame3Constants.side_left));
 		}
 	}
 
@@ -194,12 +194,12 @@ public class MiniGame3GameScene : MonoBehaviour
 			if (PlayerPrefs.GetInt("MiniGame3Sound") == 1)
 				source.PlayOneShot(MiniGame3UIManager.instance.buttonSound);
 
-			shape.moveShapeOnSide (2);
+			shape.moveShapeOnSide (MiniGame3Constants.side_right);
 			isRightButtonPressed = true;
 
 			if (sideMoveCoroutine != null)
 				StopCoroutine (sideMoveCoroutine);
-			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (2));
+			sideMoveCoroutine = StartCoroutine (moveShapeOnSide (MiniGame3Constants.side_right));
 		}
 	}
 

@@ -53,11 +53,11 @@ public class MiniGame3Shape : MonoBehaviour {
 	/// setRowValues and checkIsGameOver read shapeObjects before it is emptied.
 	/// </summary>
 	public bool tick() {
-		if (shapeObjects.Count != 4) {
+		if (shapeObjects.Count != MiniGame3Constants.tag_MAXCOORDINATES) {
 			return false;
 		}
 
-		if (moveShapeOnSide(3)) {
+		if (moveShapeOnSide(MiniGame3Constants.side_down)) {
 			return true;
 		}
 
@@ -86,8 +86,7 @@ public class MiniGame3Shape : MonoBehaviour {
 		Vector2[] pointsOfShape = getPointsOfSide(side);
 
 		for (int i = 0; i < shapeObjects.Count; i++) {
-			GameObject obj = shapeObjects[i];
-			obj.GetComponent<MiniGame3Box>().setIndex(pointsOfShape[i]);
+			shapeObjects[i].GetComponent<MiniGame3Box>().setIndex(pointsOfShape[i]);
 		}
 
 		return true;
@@ -103,7 +102,7 @@ public class MiniGame3Shape : MonoBehaviour {
 
 	public bool rotate() {
 		// Type 3 is the 2x2 block, which does not rotate; nor does anything while no piece is falling.
-		if (shapeType == 3 || shapeObjects.Count != 4) {
+		if (shapeType == MiniGame3Constants.tag_o || shapeObjects.Count != MiniGame3Constants.tag_MAXCOORDINATES) {
 			return false;
 		}
 
@@ -111,7 +110,7 @@ public class MiniGame3Shape : MonoBehaviour {
 		// Types 5, 6 and 7 always turn clockwise about box 2. The other shapes alternate between
 		// clockwise and anticlockwise about box 1, so two rotations bring them back to where they
 		// started.
-		if (shapeType == 6 || shapeType == 7 || shapeType == 5) {
+		if (shapeType == MiniGame3Constants.tag_j || shapeType == MiniGame3Constants.tag_l || shapeType == MiniGame3Constants.tag_t) {
 			points = getRotatedCoordinatesWithOriginAndDirection(2, 1);
 		} else {
 
@@ -129,8 +128,7 @@ public class MiniGame3Shape : MonoBehaviour {
 
 		if (isValidCoordinates(points)) {
 			for (int i = 0; i < shapeObjects.Count; i++) {
-				GameObject obj = shapeObjects[i];
-				obj.GetComponent<MiniGame3Box>().setIndex(points[i]);
+				shapeObjects[i].GetComponent<MiniGame3Box>().setIndex(points[i]);
 			}
 			return true;
 		}
@@ -140,7 +138,7 @@ public class MiniGame3Shape : MonoBehaviour {
 	private void checkIsGameOver() {
 		foreach (var obj in shapeObjects) {
 			// A box locked at row 22 or higher ends the game.
-			if (obj.GetComponent<MiniGame3Box>().getIndex().y >= 22) {
+			if (obj.GetComponent<MiniGame3Box>().getIndex().y >= MiniGame3Constants.tag_maxYGridValue) {
 				MiniGame3GameScene.instance.isGameOver = true;
 			}
 		}
@@ -151,8 +149,7 @@ public class MiniGame3Shape : MonoBehaviour {
 		// Scans from the top down. Each clear shifts the rows above it down, and going downward
 		// keeps the rows not yet visited unshifted.
 		for (int i = rowValues.Length - 1; i >= 0; i--) {
-			int value = rowValues[i];
-			if (value == 4095) {
+			if (rowValues[i] == MiniGame3Constants.tag_filledRowValue) {
 				deleteRow(i);
 				rowsDeleted++;
 				updateRowValues(i);
@@ -211,8 +208,7 @@ public class MiniGame3Shape : MonoBehaviour {
 		}
 
 		// UPDATING ROW VALUES
-		int iter = 0;
-		iter = row;
+		int iter = row;
 		for (; iter < rowValues.Length - 1; iter++) {
 			rowValues[iter] = rowValues[iter + 1];
 		}
@@ -240,9 +236,9 @@ public class MiniGame3Shape : MonoBehaviour {
 
 	private void setRowValues() {
 		for (int i = 0; i < shapeObjects.Count; i++) {
-			Vector2 idex = shapeObjects[i].GetComponent<MiniGame3Box>().getIndex();
-			int y = (int)idex.y;
-			int x = (int)idex.x;
+			Vector2 index = shapeObjects[i].GetComponent<MiniGame3Box>().getIndex();
+			int y = (int)index.y;
+			int x = (int)index.x;
 			// Sets bit x of the mask for row y. For example, x = 3 adds 8.
 			this.rowValues[y] = this.rowValues[y] | (int)Mathf.Pow(2, x);
 		}
@@ -253,11 +249,11 @@ public class MiniGame3Shape : MonoBehaviour {
 	/// overflow in x and y. Otherwise the points come back unchanged.
 	/// </summary>
 	private Vector2[] adjustCoordinateIntoGrid(Vector2[] coordinates) {
-		Vector2[] newCoordinates = new Vector2[4];
+		Vector2[] newCoordinates = new Vector2[MiniGame3Constants.tag_MAXCOORDINATES];
 		Vector2 constantPoints = Vector2.zero;
 		Vector2 maxPointsOutSide = Vector2.zero;
 		foreach (var pt in coordinates) {
-			Vector2 outSide = pt - new Vector2(11, 22);
+			Vector2 outSide = pt - new Vector2(MiniGame3Constants.tag_maxXGridValue, MiniGame3Constants.tag_maxYGridValue);
 			if (outSide.x > maxPointsOutSide.x) {
 				maxPointsOutSide.x = outSide.x;
 			}
@@ -288,7 +284,7 @@ public class MiniGame3Shape : MonoBehaviour {
 	private Vector2[] getRotatedCoordinatesWithOriginAndDirection(int originIndex, int direction) {
 		// DIRECTION 1 -> CLOCKWISE;
 		// DIRECRION 2 -> ANTI-CLOCKWISE;
-		Vector2[] newCoordinates = new Vector2[4];
+		Vector2[] newCoordinates = new Vector2[MiniGame3Constants.tag_MAXCOORDINATES];
 		// Rotates each box a quarter turn about the pivot box. Clockwise maps the offset (dx, dy)
 		// to (dy, -dx). For example, (1, 0) becomes (0, -1).
 		Vector2 constantPoint = shapeObjects[originIndex].GetComponent<MiniGame3Box>().getIndex();
@@ -316,8 +312,7 @@ public class MiniGame3Shape : MonoBehaviour {
 
 	private GameObject getObjectOfColorAndPosition(int color, Vector2 position) {
 
-		var boxObject = MiniGame3GameScene.instance.colorBoxes[color];
-		box = Instantiate(boxObject, Vector3.zero, Quaternion.identity) as GameObject;
+		box = Instantiate(MiniGame3GameScene.instance.colorBoxes[color], Vector3.zero, Quaternion.identity);
 		box.transform.parent = MiniGame3GameScene.instance.generatedObjects;
 		box.GetComponent<MiniGame3Box>().initializePositionAndIndex(MiniGame3GameScene.initialPosition, position);
 
@@ -334,25 +329,25 @@ public class MiniGame3Shape : MonoBehaviour {
 	}
 
 	private Vector2[] getPointsOfSide(int side) {
-		Vector2 combi = Vector2.zero;
+		Vector2 offset = Vector2.zero;
 		switch (side) {
-		case 1:
-			combi.x = -1.0f;
+		case MiniGame3Constants.side_left:
+			offset.x = -1.0f;
 			break;
 
-		case 2:
-			combi.x = 1.0f;
+		case MiniGame3Constants.side_right:
+			offset.x = 1.0f;
 			break;
 
-		case 3:
-			combi.y = -1.0f;
+		case MiniGame3Constants.side_down:
+			offset.y = -1.0f;
 			break;
 		}
 
-		Vector2[] pointsOfShape = new Vector2[4];
+		Vector2[] pointsOfShape = new Vector2[MiniGame3Constants.tag_MAXCOORDINATES];
 		int iterate = 0;
 		foreach (var shapeObject in shapeObjects) {
-			pointsOfShape[iterate] = shapeObject.GetComponent<MiniGame3Box>().getIndex() + combi;
+			pointsOfShape[iterate] = shapeObject.GetComponent<MiniGame3Box>().getIndex() + offset;
 			iterate++;
 		}
 		return pointsOfShape;
@@ -364,7 +359,7 @@ public class MiniGame3Shape : MonoBehaviour {
 	/// </summary>
 	private bool validateBoundaryPoints(Vector2[] points) {
 		foreach (var pt in points) {
-			if (pt.x < 0 || pt.x > 11 || pt.y < 0) {
+			if (pt.x < MiniGame3Constants.tag_minXGridValue || pt.x > MiniGame3Constants.tag_maxXGridValue || pt.y < MiniGame3Constants.tag_minYGridValue) {
 				return true;
 			}
 		}
@@ -394,51 +389,51 @@ public class MiniGame3Shape : MonoBehaviour {
 	/// box is the pivot when rotating.
 	/// </summary>
 	private Vector2[] getPointsOfShape(int shape) {
-		var shapePoints = new Vector2[4];
+		var shapePoints = new Vector2[MiniGame3Constants.tag_MAXCOORDINATES];
 		switch (shape) {
-		case 3:
+		case MiniGame3Constants.tag_o:
 			shapePoints[0] = new Vector2(-1, 0);
 			shapePoints[1] = new Vector2(0, 0);
 			shapePoints[2] = new Vector2(0, 1);
 			shapePoints[3] = new Vector2(-1, 1);
 			break;
 
-		case 4:
+		case MiniGame3Constants.tag_i:
 			shapePoints[0] = new Vector2(-2, 1);
 			shapePoints[1] = new Vector2(-1, 1);
 			shapePoints[2] = new Vector2(0, 1);
 			shapePoints[3] = new Vector2(1, 1);
 			break;
 
-		case 6:
+		case MiniGame3Constants.tag_j:
 			shapePoints[0] = new Vector2(0, 1);
 			shapePoints[1] = new Vector2(0, 0);
 			shapePoints[2] = new Vector2(1, 0);
 			shapePoints[3] = new Vector2(2, 0);
 			break;
 
-		case 7:
+		case MiniGame3Constants.tag_l:
 			shapePoints[0] = new Vector2(0, 1);
 			shapePoints[1] = new Vector2(0, 0);
 			shapePoints[2] = new Vector2(-1, 0);
 			shapePoints[3] = new Vector2(-2, 0);
 			break;
 
-		case 2:
+		case MiniGame3Constants.tag_s:
 			shapePoints[0] = new Vector2(-1, 0);
 			shapePoints[1] = new Vector2(0, 0);
 			shapePoints[2] = new Vector2(0, 1);
 			shapePoints[3] = new Vector2(1, 1);
 			break;
 
-		case 1:
+		case MiniGame3Constants.tag_z:
 			shapePoints[0] = new Vector2(1, 0);
 			shapePoints[1] = new Vector2(0, 0);
 			shapePoints[2] = new Vector2(0, 1);
 			shapePoints[3] = new Vector2(-1, 1);
 			break;
 
-		case 5:
+		case MiniGame3Constants.tag_t:
 			shapePoints[0] = new Vector2(0, 0);
 			shapePoints[1] = new Vector2(-1, 1);
 			shapePoints[2] = new Vector2(0, 1);
