@@ -272,10 +272,8 @@ public class MiniGame4GameManager : MonoBehaviour
 
         foreach (var item in squaresList)
         {
-            MiniGame4SquareScript sqr = item.GetComponent<MiniGame4SquareScript>();
-
             // Unmatched state for every square; isGameOver waits until all are true again.
-            sqr.isDisplayed = false;
+            item.GetComponent<MiniGame4SquareScript>().isDisplayed = false;
         }
     }
 
