@@ -23,9 +23,9 @@ public class Persistent : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
-    public void SetSelectedImageAndPaint(int num)
+    public void SetSelectedImageAndPaint(int imageNumber)
     {
-        selectedImage = num;
+        selectedImage = imageNumber;
         MyUtils.ChangeScene(PAINT_SCENE_NAME);
     }
 }

@@ -37,8 +37,8 @@ public class Prize : MonoBehaviour
                 // least one item.
                 for (int i = 0; i < 5; i++)
                 {
-                    string fd = foodList.itemList[Random.Range(0, foodList.itemList.Count)].foodName;
-                    PlayerPrefs.SetInt(fd, (PlayerPrefs.GetInt(fd) + 1));
+                    string foodName = foodList.itemList[Random.Range(0, foodList.itemList.Count)].foodName;
+                    PlayerPrefs.SetInt(foodName, (PlayerPrefs.GetInt(foodName) + 1));
                 }
 
                 break;

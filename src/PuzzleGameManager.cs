@@ -26,7 +26,7 @@ public class PuzzleGameManager : MonoBehaviour
     public SpriteRenderer flash;
 
     //Private
-    GameObject temp;
+    GameObject positioner;
     /// <summary>
     /// 100 is the idle value that keeps Update from finishing the game before a puzzle is set up
     /// and after it ends.
@@ -62,17 +62,17 @@ public class PuzzleGameManager : MonoBehaviour
         positionColliders = new Collider2D[numberOfPiecesLeft];
 
         //Get the sizes of the puzzle
-        float localScaleX = srPuzzle.bounds.size.x;
-        float localScaleY = srPuzzle.bounds.size.y;
+        float puzzleWidth = srPuzzle.bounds.size.x;
+        float puzzleHeight = srPuzzle.bounds.size.y;
 
         //Set Initial Condition
         int posCounter = 1;
         // Cell centres are computed around the world origin from the sprite's size, so the grid
         // lines up while the puzzle sprite is centred there.
-        float firstPositionX = (-(localScaleX / 2));
-        float firstPositionY = (localScaleY / 2);
-        float heigthForNewPosiition = localScaleY / rows;
-        float widthForNewPosition = localScaleX / collumns;
+        float firstPositionX = (-(puzzleWidth / 2));
+        float firstPositionY = (puzzleHeight / 2);
+        float heigthForNewPosiition = puzzleHeight / rows;
+        float widthForNewPosition = puzzleWidth / collumns;
 
         float colldierWidth;
         float collidterHeight;
@@ -127,17 +127,17 @@ public class PuzzleGameManager : MonoBehaviour
                     //If is too first row
                     if (i == 1)
                     {
-                        temp = Instantiate(piecePositioner, new Vector3(firstPositionX + (widthForNewPosition / 2), firstPositionY - (heigthForNewPosiition / 2), 0), Quaternion.identity);
-                        positionColliders[posCounter - 1] = temp.GetComponent<Collider2D>();
-                        temp.name = "position" + (posCounter++);
-                        temp.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
+                        positioner = Instantiate(piecePositioner, new Vector3(firstPositionX + (widthForNewPosition / 2), firstPositionY - (heigthForNewPosiition / 2), 0), Quaternion.identity);
+                        positionColliders[posCounter - 1] = positioner.GetComponent<Collider2D>();
+                        positioner.name = "position" + (posCounter++);
+                        positioner.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
                     }
                     else //Not first row
                     {
-                        temp = Instantiate(piecePositioner, new Vector3(firstPositionX + (widthForNewPosition / 2), firstPositionY - (i * heigthForNewPosiition) + (heigthForNewPosiition / 2), 0), Quaternion.identity);
-                        positionColliders[posCounter - 1] = temp.GetComponent<Collider2D>();
-                        temp.name = "position" + (posCounter++);
-                        temp.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
+                        positioner = Instantiate(piecePositioner, new Vector3(firstPositionX + (widthForNewPosition / 2), firstPositionY - (i * heigthForNewPosiition) + (heigthForNewPosiition / 2), 0), Quaternion.identity);
+                        positionColliders[posCounter - 1] = positioner.GetComponent<Collider2D>();
+                        positioner.name = "position" + (posCounter++);
+                        positioner.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
                     }
                 }
                 else //Not first column
@@ -145,17 +145,17 @@ public class PuzzleGameManager : MonoBehaviour
                     //If is too first row
                     if (i == 1)
                     {
-                        temp = Instantiate(piecePositioner, new Vector3(firstPositionX + (j * widthForNewPosition) - (widthForNewPosition / 2), firstPositionY - (heigthForNewPosiition / 2), 0), Quaternion.identity);
-                        positionColliders[posCounter - 1] = temp.GetComponent<Collider2D>();
-                        temp.name = "position" + (posCounter++);
-                        temp.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
+                        positioner = Instantiate(piecePositioner, new Vector3(firstPositionX + (j * widthForNewPosition) - (widthForNewPosition / 2), firstPositionY - (heigthForNewPosiition / 2), 0), Quaternion.identity);
+                        positionColliders[posCounter - 1] = positioner.GetComponent<Collider2D>();
+                        positioner.name = "position" + (posCounter++);
+                        positioner.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
                     }
                     else //Not first row
                     {
-                        temp = Instantiate(piecePositioner, new Vector3(firstPositionX + (j * widthForNewPosition) - (widthForNewPosition / 2), firstPositionY - (i * heigthForNewPosiition) + (heigthForNewPosiition / 2), 0), Quaternion.identity);
-                        positionColliders[posCounter - 1] = temp.GetComponent<Collider2D>();
-                        temp.name = "position" + (posCounter++);
-                        temp.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
+                        positioner = Instantiate(piecePositioner, new Vector3(firstPositionX + (j * widthForNewPosition) - (widthForNewPosition / 2), firstPositionY - (i * heigthForNewPosiition) + (heigthForNewPosiition / 2), 0), Quaternion.identity);
+                        positionColliders[posCounter - 1] = positioner.GetComponent<Collider2D>();
+                        positioner.name = "position" + (posCounter++);
+                        positioner.GetComponent<BoxCollider2D>().size = new Vector2(colldierWidth, collidterHeight);
                     }
                 }
             }
