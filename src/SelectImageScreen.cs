@@ -23,7 +23,7 @@ public class SelectImageScreen : MonoBehaviour {
         {
             // The loop variable is shared by every lambda, so each click handler captures this
             // per-pass copy; without it every button would pass numImages + 1.
-            int num = i;
+            int imageNumber = i;
             GameObject newElement = Instantiate(imagePrefab, content);
             newElement.transform.localScale = Vector3.one;
             Texture2D newTexture = ((Resources.Load(Persistent.IMAGEPREFIX + i.ToString()+ Persistent.WHITESUFFIX)) as Texture2D);
@@ -41,7 +41,7 @@ public class SelectImageScreen : MonoBehaviour {
             {
                 newElement.transform.GetChild(1).gameObject.SetActive(false);
                 newElement.GetComponent<Button>().onClick.AddListener(() => 
-				{ ColoringBookAudioManager.instance.PlaySound(ColoringBookAudioManager.instance.hint); GoToColoring(num); });
+				{ ColoringBookAudioManager.instance.PlaySound(ColoringBookAudioManager.instance.hint); GoToColoring(imageNumber); });
             }
             else
             {
@@ -55,9 +55,9 @@ public class SelectImageScreen : MonoBehaviour {
 		System.GC.Collect ();
     }
 
-    void GoToColoring(int num)
+    void GoToColoring(int imageNumber)
     {
-        persistent.SetSelectedImageAndPaint(num);
+        persistent.SetSelectedImageAndPaint(imageNumber);
     }
 
     void Update()

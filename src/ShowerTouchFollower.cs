@@ -62,8 +62,8 @@ public class ShowerTouchFollower : MonoBehaviour
         // facing the camera; y is then held at 9 or above.
         Vector3 ScreenSpace = Camera.main.WorldToScreenPoint(transform.position);
 
-        Vector3 v3 = Input.mousePosition;
-        Vector3 cursorScreenPosition = new Vector3(v3.x, v3.y, ScreenSpace.z);
+        Vector3 mousePosition = Input.mousePosition;
+        Vector3 cursorScreenPosition = new Vector3(mousePosition.x, mousePosition.y, ScreenSpace.z);
         Vector3 mouseGround = Camera.main.ScreenToWorldPoint(cursorScreenPosition);
 
         if (mouseGround.y < 9)

@@ -41,11 +41,11 @@ public class Soap : MonoBehaviour
 
     }
 
-    IEnumerator wait(GameObject other)
+    IEnumerator wait(GameObject soapObject)
     {
-        other.GetComponent<SpriteRenderer>().enabled = false;
+        soapObject.GetComponent<SpriteRenderer>().enabled = false;
         yield return new WaitForSeconds(.5f);
-        other.GetComponent<SpriteRenderer>().enabled = true;
+        soapObject.GetComponent<SpriteRenderer>().enabled = true;
 
         firstStart = true;
     }

@@ -23,12 +23,12 @@ public class StretchImage : MonoBehaviour
         // and 10 / 1920 * 1080 = 5.625 wide.
         float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 
-        Vector3 temp = transform.localScale;
-        temp.x = worldScreenWidth / width;
-        transform.localScale = temp;
+        Vector3 scale = transform.localScale;
+        scale.x = worldScreenWidth / width;
+        transform.localScale = scale;
 
-        temp.y = worldScreenHeight / height;
-        transform.localScale = temp;
+        scale.y = worldScreenHeight / height;
+        transform.localScale = scale;
 
     }
 }

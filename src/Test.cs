@@ -16,7 +16,7 @@ public class Test : MonoBehaviour
 
     public enum _testingRoom { LivingRoom, KitchenRoom, BathRoom, BedRoom, GymRoom, Playground, StageRoom}
 
-    Transform[] childss;
+    Transform[] children;
 
     void Start()
     {
@@ -109,7 +109,7 @@ public class Test : MonoBehaviour
     /// </summary>
     public void OnButton_ToggleSize()
     {
-        if (PlayerPrefs.GetInt(Constants.XP_LEVEL) < 300)
+        if (PlayerPrefs.GetInt(Constants.XP_LEVEL) < Constants.GROWNUP_LEVEL_THRESHOLD)
         {
             PlayerPrefs.SetInt(Constants.XP_LEVEL, 450);
         }

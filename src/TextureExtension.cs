@@ -98,10 +98,9 @@ public static class TextureExtension
 
         // Marks visited pixels, because the fill colour may equal a fillable colour, so colour
         // alone cannot tell painted pixels from unpainted ones.
-        byte[] bdr = new byte[tex.Length];
+        byte[] visited = new byte[tex.Length];
 
-        Color bkg = aBorderColor;
-        if (tex[aX + aY * w] == bkg)
+        if (tex[aX + aY * w] == aBorderColor)
             return;
 
         Queue<Point> nodes = new Queue<Point>();
@@ -115,24 +114,24 @@ public static class TextureExtension
                 // Every colour except the border colour is filled (a start pixel of the border colour
                 // returns above, painting nothing), and a region not closed off by that colour
                 // spreads to the texture edges.
-                if (bdr[i + current.y * w] > 0 || tex[i + current.y * w] == bkg)
+                if (visited[i + current.y * w] > 0 || tex[i + current.y * w] == aBorderColor)
                     break;
                 tex[i + current.y * w] = aFillColor;
-                bdr[i + current.y * w] = 1;
-                if (current.y + 1 < h && bdr[i + current.y * w + w] == 0 && tex[i + current.y * w + w] != bkg)
+                visited[i + current.y * w] = 1;
+                if (current.y + 1 < h && visited[i + current.y * w + w] == 0 && tex[i + current.y * w + w] != aBorderColor)
                     nodes.Enqueue(new Point(i, current.y + 1));
-                if (current.y - 1 >= 0 && bdr[i + current.y * w - w] == 0 && tex[i + current.y * w - w] != bkg)
+                if (current.y - 1 >= 0 && visited[i + current.y * w - w] == 0 && tex[i + current.y * w - w] != aBorderColor)
                     nodes.Enqueue(new Point(i, current.y - 1));
             }
             for (int i = current.x - 1; i >= 0; i--)
             {
-                if (bdr[i + current.y * w] > 0 || tex[i + current.y * w] == bkg)
+                if (visited[i + current.y * w] > 0 || tex[i + current.y * w] == aBorderColor)
                     break;
                 tex[i + current.y * w] = aFillColor;
-                bdr[i + current.y * w] = 1;
-                if (current.y + 1 < h && bdr[i + current.y * w + w] == 0 && tex[i + current.y * w + w] != bkg)
+                visited[i + current.y * w] = 1;
+                if (current.y + 1 < h && visited[i + current.y * w + w] == 0 && tex[i + current.y * w + w] != aBorderColor)
                     nodes.Enqueue(new Point(i, current.y + 1));
-                if (current.y - 1 >= 0 && bdr[i + current.y * w - w] == 0 && tex[i + current.y * w - w] != bkg)
+                if (current.y - 1 >= 0 && visited[i + current.y * w - w] == 0 && tex[i + current.y * w - w] != aBorderColor)
                     nodes.Enqueue(new Point(i, current.y - 1));
             }
         }

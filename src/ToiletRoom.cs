@@ -30,7 +30,7 @@ public class ToiletRoom : MonoBehaviour
     Vector3 startPosition;
     Vector3 startRotation;
 
-    AsyncOperation asy = null;
+    AsyncOperation bathroomLoad = null;
 
     private void Start()
     {
@@ -148,7 +148,7 @@ public class ToiletRoom : MonoBehaviour
     }
     void LoadBathroomScene()
     {
-        asy = SceneManager.LoadSceneAsync(Constants.BATHROOM);
-        asy.allowSceneActivation = false;
+        bathroomLoad = SceneManager.LoadSceneAsync(Constants.BATHROOM);
+        bathroomLoad.allowSceneActivation = false;
     }
 }
