@@ -91,7 +91,7 @@ public class ToiletDoor : MonoBehaviour
             if (transform.position.x > -6.5 && isInToilet)
             {
                 blockUser = true;
-                transform.position = new Vector3(-15.5f, transform.position.y, transform.position.z); ;
+                transform.position = new Vector3(-15.5f, transform.position.y, transform.position.z);
             }
         }
     }
