@@ -31,7 +31,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job30_MenuLoadsAGameAndOpensAStorePage()
+    public void MenuLoadsAGameAndOpensAStorePage()
     {
         Start(Constants.MINIGAMES);
         string log = Output("press MiniGames.OnButton_OpenApp com.other.game", "press MiniGames.OnButton_MiniGame2", "frames 3");
@@ -40,7 +40,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job31_MiniGame1ShopRunCrashReviveAndPayout()
+    public void MiniGame1ShopRunCrashReviveAndPayout()
     {
         PlayerPrefs.SetInt("MiniGame1Coins", 347);
         Start(Constants.MINI_GAME_1);
@@ -71,7 +71,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job32_MiniGame2PlayMoveAndGameOverAfterAMinute()
+    public void MiniGame2PlayMoveAndGameOverAfterAMinute()
     {
         Start(Constants.MINI_GAME_2);
         Run(Mg2 + "OnToggle_Music false", Mg2 + "OnButton_Play", Mg2 + "OnButton_Left", Mg2 + "OnButton_Up", Mg2 + "OnButton_Up", "wait 59");
@@ -89,7 +89,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job33_MiniGame3ClearsTwoRowsScoresAndPaysAtGameOver()
+    public void MiniGame3ClearsTwoRowsScoresAndPaysAtGameOver()
     {
         Start(Constants.MINI_GAME_3);
         UnityEngine.Random.InitState(369035); // I, I, I, I, O, O, L
@@ -124,7 +124,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job39_MiniGameReplayShowsAnInterstitialOnEachCountedCall()
+    public void MiniGameReplayShowsAnInterstitialOnEachCountedCall()
     {
         Start(Constants.MINI_GAME_2);
         string[] logs = Enumerable.Range(0, 3).Select(i => Output(Mg2 + "OnButton_Replay")).ToArray();
@@ -134,7 +134,7 @@ public class MiniGames123Tests : Play
     }
 
     [Fact]
-    public void Job40_RateMoreAppsAndShareFromTheMenu()
+    public void RateMoreAppsAndShareFromTheMenu()
     {
         Start(Constants.MINIGAMES);
         string log = Output("frames 2", "press RateMe.OnButton_Rate", "press RateMe.OnButton_MoreApps", "press RateMe.OnButton_Share");
